@@ -1,0 +1,74 @@
+namespace Cute_Timer.Code
+{
+    using System;
+    using System.IO;
+    using System.Media;
+    using System.Windows.Media;
+
+    public class MediaPlay
+    {
+        private static SoundPlayer per;
+        private static MediaPlayer mPlayer;
+
+        public MediaPlay()
+        {
+            eubSsbdK97gmqXthiQ.eUc9bjVI2hakELayvm.BQWRwUAzVhIBi();
+        }
+
+        static MediaPlay()
+        {
+            eubSsbdK97gmqXthiQ.eUc9bjVI2hakELayvm.BQWRwUAzVhIBi();
+        }
+
+        /// <summary>
+        /// The file name is wrapped in a fixed prefix and suffix under the program folder; a
+        /// missing file is silently ignored.
+        /// </summary>
+        public static void SoundPlay(string SoundFile)
+        {
+            string path = AppDomain.CurrentDomain.BaseDirectory + eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(16218) + SoundFile + eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(16236);
+            if (File.Exists(path))
+            {
+                // Each call replaces the stored player, so StopSound can only stop the most recent
+                // sound.
+                per = new SoundPlayer();
+                per.SoundLocation = path;
+                per.Play();
+            }
+        }
+
+        public static void SoundPlayFromHardDrive(string soundFile)
+        {
+            if (File.Exists(soundFile))
+            {
+                // An absolute Uri is required, so a relative path that passed File.Exists throws
+                // here.
+                Uri uri = new Uri(soundFile, UriKind.Absolute);
+                // The previous MediaPlayer is dropped without being stopped, so an earlier sound
+                // may keep playing.
+                mPlayer = new MediaPlayer();
+                mPlayer.Open(uri);
+                mPlayer.Play();
+            }
+        }
+
+        public static void StopSound()
+        {
+            if (per != null)
+            {
+                per.Stop();
+                per = null;
+            }
+        }
+
+        public static void StopSoundFromHardDrive()
+        {
+            // Clearing the field after Stop makes repeated calls harmless.
+            if (mPlayer != null)
+            {
+                mPlayer.Stop();
+                mPlayer = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,387 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Input;
+using System.Windows.Media.Animation;
+using System.Windows.Threading;
+using System.ComponentModel;
+using System.Xaml.Schema;
+using System.Windows.Markup;
+
+namespace Cute_Timer
+{
+    public class StartupWin : Window, IComponentConnector
+    {
+        public static readonly RoutedEvent AlarmClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x88BA), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent ClockClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x88D6), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent CountdownClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x88F2), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent StopwatchClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8916), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent PowerPointClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x893A), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent ReminderClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8960), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent StickerClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8982), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent ShutdownPCClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x89A2), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+
+        internal Button btBuy;
+        internal Button btRegister;
+        internal Button btOptions;
+        internal Button btHelp;
+        internal Button btAlarm;
+        internal Image imgAlarm;
+        internal Button btCountdownTimer;
+        internal Image imgCountDown;
+        internal Button btStopwatch;
+        internal Image imgStopWatch;
+        internal Button btPPTCountdown;
+        internal Image imgPPT;
+        internal Button btReminder;
+        internal Image imgReminder;
+        internal Button btSticker;
+        internal Image imgSticker;
+        internal Button btShutdownPC;
+        internal Image imgShutdownPC;
+        internal Button btClock;
+        internal Image imgClock;
+        internal CheckBox chkShowStartWin;
+        internal Button btExit;
+        private bool _contentLoaded;
+
+        public StartupWin()
+        {
+            eubSsbdK97gmqXthiQ.eUc9bjVI2hakELayvm.BQWRwUAzVhIBi();
+            InitializeComponent();
+            LoadImages();
+            if (App.CanUseCuteTimer)
+            {
+                btBuy.Visibility = Visibility.Collapsed;
+                btRegister.Visibility = Visibility.Collapsed;
+            }
+        }
+
+        public event RoutedEventHandler AlarmClicked
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            add { AddHandler(AlarmClickedEvent, value); }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            remove { RemoveHandler(AlarmClickedEvent, value); }
+        }
+
+        public event RoutedEventHandler ClockClicked
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            add { AddHandler(ClockClickedEvent, value); }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            remove { RemoveHandler(ClockClickedEvent, value); }
+        }
+
+        public event RoutedEventHandler CountdownClicked
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            add { AddHandler(CountdownClickedEvent, value); }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            remove { RemoveHandler(CountdownClickedEvent, value); }
+        }
+
+        public event RoutedEventHandler StopwatchClicked
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            add { AddHandler(StopwatchClickedEvent, value); }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            remove { RemoveHandler(StopwatchClickedEvent, value); }
+        }
+
+        public event RoutedEventHandler PowerPointClicked
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            add { AddHandler(PowerPointClickedEvent, value); }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            remove { RemoveHandler(PowerPointClickedEvent, value); }
+        }
+
+        public event RoutedEventHandler ReminderClicked
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            add { AddHandler(ReminderClickedEvent, value); }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            remove { RemoveHandler(ReminderClickedEvent, value); }
+        }
+
+        public event RoutedEventHandler StickerClicked
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            add { AddHandler(StickerClickedEvent, value); }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            remove { RemoveHandler(StickerClickedEvent, value); }
+        }
+
+        public event RoutedEventHandler ShutdownPCClicked
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            add { AddHandler(ShutdownPCClickedEvent, value); }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            remove { RemoveHandler(ShutdownPCClickedEvent, value); }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LoadImages()
+        {
+            imgAlarm.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8784));
+            imgCountDown.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x879E));
+            imgStopWatch.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x87C0));
+            imgPPT.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x87E2));
+            imgReminder.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x87F8));
+            imgSticker.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8818));
+            imgShutdownPC.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8832));
+            imgClock.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8852));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void Window_MouseLeftButtonDown(Object sender, MouseButtonEventArgs e)
+        {
+            DragMove();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btBuy_Click(Object sender, RoutedEventArgs e)
+        {
+            Process.Start(App.BuyLink);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btRegister_Click(Object sender, RoutedEventArgs e)
+        {
+            var wp = new WhiteboardPanel();
+            wp.ContinueEvalClick += () => wp.Close();
+            wp.DaysLeft = EvalVerstion.CountingDays.Days;
+            wp.Owner = this;
+            wp.Show();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btOptions_Click(Object sender, RoutedEventArgs e)
+        {
+            var ow = new OptionsWin();
+            ow.Owner = this;
+            ow.Show();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btHelp_Click(Object sender, RoutedEventArgs e)
+        {
+            var helpWin = new HelpWin();
+            helpWin.Owner = this;
+            helpWin.Show();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btExit_Click(Object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void chkShowStartWin_Click(Object sender, RoutedEventArgs e)
+        {
+            if (chkShowStartWin.IsChecked == true)
+            {
+                Cute_Timer.Properties.Settings.Default.ShowStartWin = true;
+            }
+            else
+            {
+                Cute_Timer.Properties.Settings.Default.ShowStartWin = false;
+            }
+            Cute_Timer.Properties.Settings.Default.Save();
+        }
+
+        // 报警
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btAlarm_Click(Object sender, RoutedEventArgs e)
+        {
+            RaiseEvent(new RoutedEventArgs(StartupWin.AlarmClickedEvent));
+
+            // 退出
+            Close();
+        }
+
+        // 定时器
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btCountdownTimer_Click(Object sender, RoutedEventArgs e)
+        {
+            RaiseEvent(new RoutedEventArgs(StartupWin.CountdownClickedEvent));
+
+            // 退出
+            Close();
+        }
+
+        // 表
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btStopwatch_Click(Object sender, RoutedEventArgs e)
+        {
+            RaiseEvent(new RoutedEventArgs(StartupWin.StopwatchClickedEvent));
+
+            // 退出
+            Close();
+        }
+
+        // PPT计时
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btPPTCountdown_Click(Object sender, RoutedEventArgs e)
+        {
+            RaiseEvent(new RoutedEventArgs(StartupWin.PowerPointClickedEvent));
+
+            // 退出
+            Close();
+        }
+
+        // 提醒
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btReminder_Click(Object sender, RoutedEventArgs e)
+        {
+            RaiseEvent(new RoutedEventArgs(StartupWin.ReminderClickedEvent));
+
+            // 退出
+            Close();
+        }
+
+        // 便签
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btSticker_Click(Object sender, RoutedEventArgs e)
+        {
+            RaiseEvent(new RoutedEventArgs(StartupWin.StickerClickedEvent));
+
+            // 退出
+            Close();
+        }
+
+        //关闭电脑
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btShutdownPC_Click(Object sender, RoutedEventArgs e)
+        {
+            RaiseEvent(new RoutedEventArgs(StartupWin.ShutdownPCClickedEvent));
+            Close();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void btClock_Click(Object sender, RoutedEventArgs e)
+        {
+            RaiseEvent(new RoutedEventArgs(StartupWin.ClockClickedEvent));
+
+            // 退出
+            Close();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+        [DebuggerNonUserCode]
+        public void InitializeComponent()
+        {
+            if (this._contentLoaded)
+            {
+                return;
+            }
+            this._contentLoaded = true;
+            var resourceLocater = new Uri(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x886C), UriKind.Relative);
+            Application.LoadComponent(this, resourceLocater);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+        [DebuggerNonUserCode]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        void IComponentConnector.Connect(Int32 connectionId, Object target)
+        {
+            switch (connectionId)
+            {
+                case 1:
+                    ((StartupWin)(target)).MouseLeftButtonDown += new MouseButtonEventHandler(this.Window_MouseLeftButtonDown);
+                    break;
+                case 2:
+                    this.btBuy = ((Button)(target));
+                    this.btBuy.Click += new RoutedEventHandler(this.btBuy_Click);
+                    break;
+                case 3:
+                    this.btRegister = ((Button)(target));
+                    this.btRegister.Click += new RoutedEventHandler(this.btRegister_Click);
+                    break;
+                case 4:
+                    this.btOptions = ((Button)(target));
+                    this.btOptions.Click += new RoutedEventHandler(this.btOptions_Click);
+                    break;
+                case 5:
+                    this.btHelp = ((Button)(target));
+                    this.btHelp.Click += new RoutedEventHandler(this.btHelp_Click);
+                    break;
+                case 6:
+                    this.btAlarm = ((Button)(target));
+                    this.btAlarm.Click += new RoutedEventHandler(this.btAlarm_Click);
+                    break;
+                case 7:
+                    this.imgAlarm = ((Image)(target));
+                    break;
+                case 8:
+                    this.btCountdownTimer = ((Button)(target));
+                    this.btCountdownTimer.Click += new RoutedEventHandler(this.btCountdownTimer_Click);
+                    break;
+                case 9:
+                    this.imgCountDown = ((Image)(target));
+                    break;
+                case 10:
+                    this.btStopwatch = ((Button)(target));
+                    this.btStopwatch.Click += new RoutedEventHandler(this.btStopwatch_Click);
+                    break;
+                case 11:
+                    this.imgStopWatch = ((Image)(target));
+                    break;
+                case 12:
+                    this.btPPTCountdown = ((Button)(target));
+                    this.btPPTCountdown.Click += new RoutedEventHandler(this.btPPTCountdown_Click);
+                    break;
+                case 13:
+                    this.imgPPT = ((Image)(target));
+                    break;
+                case 14:
+                    this.btReminder = ((Button)(target));
+                    this.btReminder.Click += new RoutedEventHandler(this.btReminder_Click);
+                    break;
+                case 15:
+                    this.imgReminder = ((Image)(target));
+                    break;
+                case 16:
+                    this.btSticker = ((Button)(target));
+                    this.btSticker.Click += new RoutedEventHandler(this.btSticker_Click);
+                    break;
+                case 17:
+                    this.imgSticker = ((Image)(target));
+                    break;
+                case 18:
+                    this.btShutdownPC = ((Button)(target));
+                    this.btShutdownPC.Click += new RoutedEventHandler(this.btShutdownPC_Click);
+                    break;
+                case 19:
+                    this.imgShutdownPC = ((Image)(target));
+                    break;
+                case 20:
+                    this.btClock = ((Button)(target));
+                    this.btClock.Click += new RoutedEventHandler(this.btClock_Click);
+                    break;
+                case 21:
+                    this.imgClock = ((Image)(target));
+                    break;
+                case 22:
+                    this.chkShowStartWin = ((CheckBox)(target));
+                    this.chkShowStartWin.Click += new RoutedEventHandler(this.chkShowStartWin_Click);
+                    break;
+                case 23:
+                    this.btExit = ((Button)(target));
+                    this.btExit.Click += new RoutedEventHandler(this.btExit_Click);
+                    break;
+                default:
+                    this._contentLoaded = true;
+                    break;
+            }
+        }
+    }
+}
