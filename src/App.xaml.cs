@@ -7,8 +7,7 @@ using Cute_Timer.Code.Styles;
 using Cute_Timer.EvalVerstion;
 using Cute_Timer.Controls;
 using System.Windows.Controls;
-using IWshRuntimeLibrary;
-using Cute_Timer_Plugin;
+using System.Windows.Threading;
 
 namespace Cute_Timer
 {
@@ -35,6 +34,9 @@ namespace Cute_Timer
         public static bool MessageIsShowed = false;
 
         public static List<string> soundList = new List<string> { "simple", "dingdong", "Chimes", "chy", "chrsing", "Cow", "Crystal", "Doorbell", "Drop", "Duck", "fh", "gd", "guitar", "jlby", "hryh", "lh", "m_music", "m_Spring", "Motor", "pigeon", "Spot", "wtzx", "xpweb" };
+
+        public static IniStyle iniStyle = new IniStyle();
+        public static Dispatcher dispatcher;
 
         private MainWindow w1;
 
@@ -103,6 +105,19 @@ namespace Cute_Timer
         {
             w1.Show();
         }
+
+         #region ResourceDictionary
+        /// <summary>
+        /// Loads the US string dictionary from the assembly. The "as" cast yields null if the
+        /// resource is not a ResourceDictionary.
+        /// </summary>
+        private ResourceDictionary initResourceDictionaryByLanguage()
+        {
+            Uri uri = new Uri(@"Language/Resource.US.xaml", UriKind.Relative);
+            ResourceDictionary resourceDictionary = Application.LoadComponent(uri) as ResourceDictionary;
+            return resourceDictionary;
+        }
+        #endregion
     }
 
     /// <summary>

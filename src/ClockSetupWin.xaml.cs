@@ -12,7 +12,6 @@ using Cute_Timer.Code;
 using Cute_Timer.Code.Styles;
 using Microsoft.Win32;
 using Cute_Timer.Controls;
-using Cute_Timer.Code.Securtiy;
 using Xceed.Wpf.Toolkit;
 
 

@@ -16,14 +16,14 @@ namespace Cute_Timer
 {
     public class StartupWin : Window, IComponentConnector
     {
-        public static readonly RoutedEvent AlarmClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x88BA), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
-        public static readonly RoutedEvent ClockClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x88D6), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
-        public static readonly RoutedEvent CountdownClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x88F2), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
-        public static readonly RoutedEvent StopwatchClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8916), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
-        public static readonly RoutedEvent PowerPointClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x893A), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
-        public static readonly RoutedEvent ReminderClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8960), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
-        public static readonly RoutedEvent StickerClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8982), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
-        public static readonly RoutedEvent ShutdownPCClickedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x89A2), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent AlarmClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x88BA), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent ClockClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x88D6), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent CountdownClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x88F2), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent StopwatchClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x8916), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent PowerPointClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x893A), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent ReminderClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x8960), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent StickerClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x8982), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
+        public static readonly RoutedEvent ShutdownPCClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x89A2), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
 
         internal Button btBuy;
         internal Button btRegister;
@@ -51,7 +51,6 @@ namespace Cute_Timer
 
         public StartupWin()
         {
-            eubSsbdK97gmqXthiQ.eUc9bjVI2hakELayvm.BQWRwUAzVhIBi();
             InitializeComponent();
             LoadImages();
             if (App.CanUseCuteTimer)
@@ -128,14 +127,14 @@ namespace Cute_Timer
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadImages()
         {
-            imgAlarm.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8784));
-            imgCountDown.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x879E));
-            imgStopWatch.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x87C0));
-            imgPPT.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x87E2));
-            imgReminder.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x87F8));
-            imgSticker.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8818));
-            imgShutdownPC.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8832));
-            imgClock.Source = Code.LoadImage._load(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x8852));
+            imgAlarm.Source = Code.LoadImage._load(ProtectedStrings.Get(0x8784));
+            imgCountDown.Source = Code.LoadImage._load(ProtectedStrings.Get(0x879E));
+            imgStopWatch.Source = Code.LoadImage._load(ProtectedStrings.Get(0x87C0));
+            imgPPT.Source = Code.LoadImage._load(ProtectedStrings.Get(0x87E2));
+            imgReminder.Source = Code.LoadImage._load(ProtectedStrings.Get(0x87F8));
+            imgSticker.Source = Code.LoadImage._load(ProtectedStrings.Get(0x8818));
+            imgShutdownPC.Source = Code.LoadImage._load(ProtectedStrings.Get(0x8832));
+            imgClock.Source = Code.LoadImage._load(ProtectedStrings.Get(0x8852));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -283,7 +282,7 @@ namespace Cute_Timer
                 return;
             }
             this._contentLoaded = true;
-            var resourceLocater = new Uri(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(0x886C), UriKind.Relative);
+            var resourceLocater = new Uri(ProtectedStrings.Get(0x886C), UriKind.Relative);
             Application.LoadComponent(this, resourceLocater);
         }
 

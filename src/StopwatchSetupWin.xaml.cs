@@ -4,7 +4,6 @@ using System.Windows.Input;
 using Cute_Timer.Code;
 using Cute_Timer.Code.Styles;
 using Cute_Timer.Controls;
-using Cute_Timer.Datas;
 using System.Windows.Media;
 using System.Windows.Controls;
 

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Cute_Timer.Controls;
 using Cute_Timer.Code;
-using Cute_Timer.Setting;
 
 
 namespace Cute_Timer

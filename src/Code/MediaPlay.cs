@@ -12,12 +12,10 @@ namespace Cute_Timer.Code
 
         public MediaPlay()
         {
-            eubSsbdK97gmqXthiQ.eUc9bjVI2hakELayvm.BQWRwUAzVhIBi();
         }
 
         static MediaPlay()
         {
-            eubSsbdK97gmqXthiQ.eUc9bjVI2hakELayvm.BQWRwUAzVhIBi();
         }
 
         /// <summary>
@@ -26,7 +24,7 @@ namespace Cute_Timer.Code
         /// </summary>
         public static void SoundPlay(string SoundFile)
         {
-            string path = AppDomain.CurrentDomain.BaseDirectory + eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(16218) + SoundFile + eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(16236);
+            string path = AppDomain.CurrentDomain.BaseDirectory + ProtectedStrings.Get(16218) + SoundFile + ProtectedStrings.Get(16236);
             if (File.Exists(path))
             {
                 // Each call replaces the stored player, so StopSound can only stop the most recent

@@ -674,7 +674,7 @@ namespace Cute_Timer.Controls
         private void btFullScreen_Click(object sender, RoutedEventArgs e)
         {
             fsw = new CaptionFullScreenWin();
-            fsw.FullScreenClockType = Code.ClockType.Alarm;
+            fsw.FullScreenClockType = ClockType.Alarm;
             fsw.FullScreenClockName = ClockName;
             fsw.ClockNameFontFamily = Fontfamily;
             fsw.Closed += new EventHandler(fsw_Closed);

@@ -1,5 +1,5 @@
 using Cute_Timer.Code;
-using Cute_Timer.Code.AllClocks;
+using static Cute_Timer.Code.AllClocks;
 using Cute_Timer.Code.Styles;
 using Microsoft.Win32;
 using System;

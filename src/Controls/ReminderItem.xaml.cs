@@ -1384,7 +1384,7 @@ namespace Cute_Timer.Controls
                 // name only.
                 foreach (AppDataType item in Apps)
                 {
-                    if (item.appType == AppType.File)
+                    if (item.appType == AppType.Application)
                     {
                         DoReminder.RunApp(item.FileName, item.Parameters, item.WindowState);
                     }

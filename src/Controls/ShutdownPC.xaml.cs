@@ -8,7 +8,6 @@ using System.Windows.Media;
 using Cute_Timer.Code.Styles;
 using System.Windows.Controls.Primitives;
 using Xceed.Wpf.Toolkit.Primitives;
-using Xceed.Wpf.Toolkit.PropertyGrid.Editors;
 
 namespace Cute_Timer.Controls
 {

@@ -24,7 +24,6 @@ namespace Cute_Timer.Controls
 
         public UpRightToolBar()
         {
-            eubSsbdK97gmqXthiQ.eUc9bjVI2hakELayvm.BQWRwUAzVhIBi();
             this.InitializeComponent();
         }
 
@@ -93,7 +92,7 @@ namespace Cute_Timer.Controls
             if (!this._contentLoaded)
             {
                 this._contentLoaded = true;
-                Uri resourceLocator = new Uri(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(16034), UriKind.Relative);
+                Uri resourceLocator = new Uri(ProtectedStrings.Get(16034), UriKind.Relative);
                 Application.LoadComponent(this, resourceLocator);
             }
         }
@@ -131,12 +130,11 @@ namespace Cute_Timer.Controls
         /// </summary>
         static UpRightToolBar()
         {
-            eubSsbdK97gmqXthiQ.eUc9bjVI2hakELayvm.BQWRwUAzVhIBi();
             // Bubble routing lets a handler on any ancestor, such as the window, catch these
             // events without a direct reference to the control.
-            FormMinimizedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(16138), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(UpRightToolBar));
-            FormMaximizedEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(16168), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(UpRightToolBar));
-            FormExitEvent = EventManager.RegisterRoutedEvent(eTx3cVImML9DIa6P9h.etN7ru9NaY2PIZ7XEE.ejmAsiCMZ(16198), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(UpRightToolBar));
+            FormMinimizedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(16138), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(UpRightToolBar));
+            FormMaximizedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(16168), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(UpRightToolBar));
+            FormExitEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(16198), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(UpRightToolBar));
         }
     }
 }

@@ -46,5 +46,77 @@ namespace Cute_Timer.Properties {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to audio.png.
+        /// </summary>
+        internal static string audios {
+            get {
+                return ResourceManager.GetString("audios", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Arial.
+        /// </summary>
+        internal static string fontfamily {
+            get {
+                return ResourceManager.GetString("fontfamily", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to play.png.
+        /// </summary>
+        internal static string play {
+            get {
+                return ResourceManager.GetString("play", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to message.png.
+        /// </summary>
+        internal static string pnlRmdrMessage {
+            get {
+                return ResourceManager.GetString("pnlRmdrMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to simple.
+        /// </summary>
+        internal static string sound_signal {
+            get {
+                return ResourceManager.GetString("sound_signal", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to stop.png.
+        /// </summary>
+        internal static string stopClick {
+            get {
+                return ResourceManager.GetString("stopClick", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to stopwatch.png.
+        /// </summary>
+        internal static string stopwatch {
+            get {
+                return ResourceManager.GetString("stopwatch", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to 5.
+        /// </summary>
+        internal static string time_to_remind {
+            get {
+                return ResourceManager.GetString("time_to_remind", resourceCulture);
+            }
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Media;
-using Cute_Timer.Code.Dependency;
 using static System.Runtime.CompilerServices.MethodImplOptions;
 using System.Runtime.CompilerServices;
 
