@@ -58,6 +58,8 @@ namespace Cute_Timer
                 SelectLanguageWin selectLanguage = new SelectLanguageWin();
                 selectLanguage.LanguageSelectedClick += () =>
                 {
+                    // The marker makes the picker show only on the first start.
+                    System.IO.File.WriteAllText(System.Windows.Forms.Application.StartupPath + @"\lng.lngs", string.Empty);
                     // Loading continues before the picker closes. This keeps a window open while
                     // the main window is built.
                     this.ContinueToLoad();

@@ -45,8 +45,8 @@ namespace Cute_Timer
             try
             {
                 TextRange textRange = new TextRange(contentstart, contentend);
-                // FileMode.Create truncates an existing file. It throws when the DATA folder does
-                // not exist, and nothing is saved in that case.
+                // FileMode.Create truncates an existing file; the DATA folder is made first.
+                Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "DATA");
                 FileStream fileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + @"DATA\" + FileName + ".xaml", FileMode.Create);
                 textRange.Save(fileStream, DataFormats.XamlPackage);
                 fileStream.Close();

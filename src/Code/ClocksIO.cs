@@ -238,6 +238,7 @@ namespace Cute_Timer.Code
             try
             {
                 BinaryFormatter bf = new BinaryFormatter();
+                Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "ClocksData");
                 Stream stream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "ClocksData/" + clocktype, FileMode.OpenOrCreate,
                 FileAccess.Write, FileShare.Write);
                 switch (clocktype)

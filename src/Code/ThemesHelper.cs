@@ -19,8 +19,7 @@ namespace Cute_Timer.Code
                 // what is loaded.
                 resourceDictionary = new ResourceDictionary();
 
-                string themeBaseDesktop = $"/Cute Timer;component/Code/Themes/" + Properties.Settings.Default.Themes
-                    + "/Base.xaml";
+                string themeBaseDesktop = Properties.Settings.Default.Themes + "/Base.xaml";
                 resourceDictionary = GetThemeFromFile(themeBaseDesktop);
                 Application.Current.Resources.MergedDictionaries.Add(resourceDictionary);
             }
@@ -35,8 +34,7 @@ namespace Cute_Timer.Code
             {
                 resourceDictionary = new ResourceDictionary();
 
-                string themeBaseDesktop = $"/Cute Timer;component/Code/Themes/" + Properties.Settings.Default.Themes
-                    + "/Base.xaml";
+                string themeBaseDesktop = Properties.Settings.Default.Themes + "/Base.xaml";
                 resourceDictionary = GetThemeFromFile(themeBaseDesktop);
                 Application.Current.Resources.MergedDictionaries.Remove(resourceDictionary);
 
@@ -45,7 +43,7 @@ namespace Cute_Timer.Code
                 // The new theme is loaded and merged before the setting is saved. If any step
                 // throws, the catch below skips the Save call, so the previous theme name stays
                 // stored.
-                string themePath = $"/Cute Timer;component/Code/Themes/" + _theme + "/Base.xaml";
+                string themePath = _theme + "/Base.xaml";
                 resourceDictionary = new ResourceDictionary();
 
                 resourceDictionary = GetThemeFromFile(themePath);
