@@ -166,10 +166,6 @@ namespace Cute_Timer.Controls
                 {
                     this.btStart.Content = Application.Current.Resources[clsResources.CUTETIMER_START].ToString();
                 };
-                // The caption is switched to Stop before the reminder value is validated. The
-                // early returns below leave the caption on Stop with no window shown, and the next
-                // click then takes the Stop branch.
-                this.btStart.Content = Application.Current.Resources[clsResources.CUTETIMER_STOP].ToString();
                 this.pptwin.ShowUpTimeType = ReminderTimeCombo.Text;
                 try
                 {
@@ -190,6 +186,9 @@ namespace Cute_Timer.Controls
                     this.txtRemind.Background = new SolidColorBrush(Colors.Yellow);
                     return;
                 }
+                // The caption is switched to Stop only once the reminder value is valid, so the
+                // early returns above leave it on Start.
+                this.btStart.Content = Application.Current.Resources[clsResources.CUTETIMER_STOP].ToString();
                 this.pptwin.SpeechHours = this.HourPicker.Value.GetValueOrDefault();
                 this.pptwin.SpeechMinutes = this.MinutePicker.Value.GetValueOrDefault();
                 this.pptwin.SpeechSeconds = this.SecondPicker.Value.GetValueOrDefault();

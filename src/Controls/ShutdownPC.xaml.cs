@@ -287,7 +287,7 @@ namespace Cute_Timer.Controls
         {
             // Saved settings are restored only when the settings file exists. Otherwise the
             // defaults set by IniStyle stay in place.
-            if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + @"System/shutdownpc.ini"))
+            if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + @"ClocksData/ShutdownPC.txt"))
             {
                 HourPicker.Value = Code.AllClocks.ShutdownPC.Hours;
                 MinutePicker.Value = Code.AllClocks.ShutdownPC.Minutes;
