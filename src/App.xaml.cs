@@ -92,6 +92,7 @@ namespace Cute_Timer
                 w.ContinueEvalClick += () =>
                 {
                     this.ShowMainWindow();
+                    w.Close();
                 };
                 w.Topmost = true;
                 w.Show();

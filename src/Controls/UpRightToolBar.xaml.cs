@@ -1,26 +1,17 @@
 namespace Cute_Timer.Controls
 {
-    using System;
-    using System.CodeDom.Compiler;
-    using System.ComponentModel;
-    using System.Diagnostics;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Markup;
 
     /// <summary>
     /// Title-bar buttons only raise routed events; the host window decides what minimise, maximise
     /// and close actually do.
     /// </summary>
-    public class UpRightToolBar : UserControl, IComponentConnector
+    public partial class UpRightToolBar : UserControl
     {
         public static readonly RoutedEvent FormMinimizedEvent;
         public static readonly RoutedEvent FormMaximizedEvent;
         public static readonly RoutedEvent FormExitEvent;
-        internal Button btMinimize;
-        internal Button btMaximize;
-        internal Button btExit;
-        private bool _contentLoaded;
 
         public UpRightToolBar()
         {
@@ -84,44 +75,6 @@ namespace Cute_Timer.Controls
         private void btMinimize_Click(object sender, RoutedEventArgs e)
         {
             base.RaiseEvent(new RoutedEventArgs(FormMinimizedEvent));
-        }
-
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (!this._contentLoaded)
-            {
-                this._contentLoaded = true;
-                Uri resourceLocator = new Uri(ProtectedStrings.Get(16034), UriKind.Relative);
-                Application.LoadComponent(this, resourceLocator);
-            }
-        }
-
-        [DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never), GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            // Ids 1 to 3 must match the order the buttons were connected in the compiled markup; a
-            // mismatch casts the wrong element.
-            switch (connectionId)
-            {
-                case 1:
-                    this.btMinimize = (Button) target;
-                    this.btMinimize.Click += new RoutedEventHandler(this.btMinimize_Click);
-                    return;
-
-                case 2:
-                    this.btMaximize = (Button) target;
-                    this.btMaximize.Click += new RoutedEventHandler(this.btMaximize_Click);
-                    return;
-
-                case 3:
-                    this.btExit = (Button) target;
-                    this.btExit.Click += new RoutedEventHandler(this.btExit_Click);
-                    return;
-            }
-            // Any other id marks content as loaded so InitializeComponent will not load the markup
-            // a second time.
-            this._contentLoaded = true;
         }
 
         /// <summary>

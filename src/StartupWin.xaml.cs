@@ -1,5 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Windows;
@@ -8,13 +7,11 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using System.ComponentModel;
 using System.Xaml.Schema;
-using System.Windows.Markup;
 
 namespace Cute_Timer
 {
-    public class StartupWin : Window, IComponentConnector
+    public partial class StartupWin : Window
     {
         public static readonly RoutedEvent AlarmClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x88BA), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
         public static readonly RoutedEvent ClockClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x88D6), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
@@ -24,30 +21,6 @@ namespace Cute_Timer
         public static readonly RoutedEvent ReminderClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x8960), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
         public static readonly RoutedEvent StickerClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x8982), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
         public static readonly RoutedEvent ShutdownPCClickedEvent = EventManager.RegisterRoutedEvent(ProtectedStrings.Get(0x89A2), RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(StartupWin));
-
-        internal Button btBuy;
-        internal Button btRegister;
-        internal Button btOptions;
-        internal Button btHelp;
-        internal Button btAlarm;
-        internal Image imgAlarm;
-        internal Button btCountdownTimer;
-        internal Image imgCountDown;
-        internal Button btStopwatch;
-        internal Image imgStopWatch;
-        internal Button btPPTCountdown;
-        internal Image imgPPT;
-        internal Button btReminder;
-        internal Image imgReminder;
-        internal Button btSticker;
-        internal Image imgSticker;
-        internal Button btShutdownPC;
-        internal Image imgShutdownPC;
-        internal Button btClock;
-        internal Image imgClock;
-        internal CheckBox chkShowStartWin;
-        internal Button btExit;
-        private bool _contentLoaded;
 
         public StartupWin()
         {
@@ -270,117 +243,6 @@ namespace Cute_Timer
 
             // 退出
             Close();
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            var resourceLocater = new Uri(ProtectedStrings.Get(0x886C), UriKind.Relative);
-            Application.LoadComponent(this, resourceLocater);
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [DebuggerNonUserCode]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(Int32 connectionId, Object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    ((StartupWin)(target)).MouseLeftButtonDown += new MouseButtonEventHandler(this.Window_MouseLeftButtonDown);
-                    break;
-                case 2:
-                    this.btBuy = ((Button)(target));
-                    this.btBuy.Click += new RoutedEventHandler(this.btBuy_Click);
-                    break;
-                case 3:
-                    this.btRegister = ((Button)(target));
-                    this.btRegister.Click += new RoutedEventHandler(this.btRegister_Click);
-                    break;
-                case 4:
-                    this.btOptions = ((Button)(target));
-                    this.btOptions.Click += new RoutedEventHandler(this.btOptions_Click);
-                    break;
-                case 5:
-                    this.btHelp = ((Button)(target));
-                    this.btHelp.Click += new RoutedEventHandler(this.btHelp_Click);
-                    break;
-                case 6:
-                    this.btAlarm = ((Button)(target));
-                    this.btAlarm.Click += new RoutedEventHandler(this.btAlarm_Click);
-                    break;
-                case 7:
-                    this.imgAlarm = ((Image)(target));
-                    break;
-                case 8:
-                    this.btCountdownTimer = ((Button)(target));
-                    this.btCountdownTimer.Click += new RoutedEventHandler(this.btCountdownTimer_Click);
-                    break;
-                case 9:
-                    this.imgCountDown = ((Image)(target));
-                    break;
-                case 10:
-                    this.btStopwatch = ((Button)(target));
-                    this.btStopwatch.Click += new RoutedEventHandler(this.btStopwatch_Click);
-                    break;
-                case 11:
-                    this.imgStopWatch = ((Image)(target));
-                    break;
-                case 12:
-                    this.btPPTCountdown = ((Button)(target));
-                    this.btPPTCountdown.Click += new RoutedEventHandler(this.btPPTCountdown_Click);
-                    break;
-                case 13:
-                    this.imgPPT = ((Image)(target));
-                    break;
-                case 14:
-                    this.btReminder = ((Button)(target));
-                    this.btReminder.Click += new RoutedEventHandler(this.btReminder_Click);
-                    break;
-                case 15:
-                    this.imgReminder = ((Image)(target));
-                    break;
-                case 16:
-                    this.btSticker = ((Button)(target));
-                    this.btSticker.Click += new RoutedEventHandler(this.btSticker_Click);
-                    break;
-                case 17:
-                    this.imgSticker = ((Image)(target));
-                    break;
-                case 18:
-                    this.btShutdownPC = ((Button)(target));
-                    this.btShutdownPC.Click += new RoutedEventHandler(this.btShutdownPC_Click);
-                    break;
-                case 19:
-                    this.imgShutdownPC = ((Image)(target));
-                    break;
-                case 20:
-                    this.btClock = ((Button)(target));
-                    this.btClock.Click += new RoutedEventHandler(this.btClock_Click);
-                    break;
-                case 21:
-                    this.imgClock = ((Image)(target));
-                    break;
-                case 22:
-                    this.chkShowStartWin = ((CheckBox)(target));
-                    this.chkShowStartWin.Click += new RoutedEventHandler(this.chkShowStartWin_Click);
-                    break;
-                case 23:
-                    this.btExit = ((Button)(target));
-                    this.btExit.Click += new RoutedEventHandler(this.btExit_Click);
-                    break;
-                default:
-                    this._contentLoaded = true;
-                    break;
-            }
         }
     }
 }
