@@ -1151,10 +1151,10 @@ namespace Cute_Timer.Controls
                             currentTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, System.TimeZoneInfo.FindSystemTimeZoneById(this.DefinedTimeZone.Id));
                             break;
                         case TimeZoneType.UseDefinedTimeOffset:
-                            // The offset is in minutes relative to local time, not UTC. For
-                            // example, 90 shows the local time plus 1 h 30 min, and -330 shows it
-                            // 5 h 30 min earlier.
-                            currentTime = DateTime.Now.AddMinutes(this.DefinedTimeOffSet);
+                            // The offset is in hours relative to local time, not UTC. For
+                            // example, 2 shows the local time plus 2 h, and -5 shows it 5 h
+                            // earlier.
+                            currentTime = DateTime.Now.AddHours(this.DefinedTimeOffSet);
                             break;
                     }
 
@@ -1331,8 +1331,8 @@ namespace Cute_Timer.Controls
 
 
 
-            // The full-screen window is given no time data here. It receives data only from the
-            // next tick, and only while the clock is running.
+            // The full-screen window starts with the data the panel shows. The timer refreshes it
+            // on each tick while the clock is running.
             fsw = new CaptionFullScreenWin();
 
             fsw.FullScreenClockType = ClockType.Clock;
@@ -1354,6 +1354,8 @@ namespace Cute_Timer.Controls
             fsw.FontColor = this.FontColor;
 
             fsw.AlarmClockText = "";
+
+            fsw.TimeDataType = _timecaptiondatatype;
 
             fsw.Topmost = true;
 
@@ -1422,7 +1424,7 @@ namespace Cute_Timer.Controls
                     }
                     else if (this.hourFormat == HourFormat.Hours24)
                     {
-                        _UTCTimeFormat = "hh:mm:ss";
+                        _UTCTimeFormat = "HH:mm:ss";
                     }
 
                     S = dt.ToString(_UTCTimeFormat);

@@ -566,6 +566,7 @@ namespace Cute_Timer.Controls
                                 ShowID= itm.ShowID,
                                 ShowTimeCaption= itm.ShowTimeCaption,
                                 ShortYear= itm.ShortYear,
+                                hourFormat = itm.hourFormat,
                                 PanelColor = itm.PanelColor,
                                 FontColor = itm.FontColor,
                                 Fontfamily = itm.Fontfamily,                              
@@ -646,7 +647,9 @@ namespace Cute_Timer.Controls
                 ContentList.Items.Clear();
                 foreach (AlarmClockItem itm in App.AlarmClocks)
                 {
-                    // The TimerCopy handler is attached on every rebuild.
+                    // The TimerCopy handler is taken off before it is attached, so a rebuild
+                    // never leaves it attached twice and one Copy makes one copy.
+                    itm.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                     itm.TimerCopy += new RoutedEventHandler(btCopy_Click);
                     // A uniform margin of 2 is set on every item, including items added from
                     // elsewhere.
@@ -678,6 +681,7 @@ namespace Cute_Timer.Controls
                 ContentList.Items.Clear();
                 foreach (ClockItem itm in App.Clocks)
                 {
+                    itm.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                     itm.TimerCopy += new RoutedEventHandler(btCopy_Click);
                     itm.Margin = new Thickness(2);
                     ContentList.Items.Add(itm);
@@ -707,6 +711,7 @@ namespace Cute_Timer.Controls
                 ContentList.Items.Clear();
                 foreach (CountdownClockItem itm in App.CountdownClocks)
                 {
+                    itm.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                     itm.TimerCopy += new RoutedEventHandler(btCopy_Click);
                     itm.Margin = new Thickness(2);
                     ContentList.Items.Add(itm);
@@ -737,6 +742,7 @@ namespace Cute_Timer.Controls
                 ContentList.Items.Clear();
                 foreach (StopwatchItem itm in App.Stopwatches)
                 {
+                    itm.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                     itm.TimerCopy += new RoutedEventHandler(btCopy_Click);
                     itm.Margin = new Thickness(2);
                     ContentList.Items.Add(itm);
@@ -766,6 +772,7 @@ namespace Cute_Timer.Controls
                 ContentList.Items.Clear();
                 foreach (StickerItem itm in App.Stickers)
                 {
+                    itm.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                     itm.TimerCopy += new RoutedEventHandler(btCopy_Click);
                     itm.Margin = new Thickness(2);
                     ContentList.Items.Add(itm);
@@ -799,6 +806,7 @@ namespace Cute_Timer.Controls
 
                 foreach (ReminderItem itm in App.Reminders)
                 {
+                    itm.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                     itm.TimerCopy += new RoutedEventHandler(btCopy_Click);
                     itm.Margin = new Thickness(2);
                     ContentList.Items.Add(itm);
@@ -1434,6 +1442,7 @@ namespace Cute_Timer.Controls
                                 // it.
                                 if (item.ClockName.IndexOf(strToSearch, StringComparison.OrdinalIgnoreCase) >= 0)
                                 {
+                                    item.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                                     item.TimerCopy += new RoutedEventHandler(btCopy_Click);
                                     item.Margin = new Thickness(2);
                                     ContentList.Items.Add(item);
@@ -1447,6 +1456,7 @@ namespace Cute_Timer.Controls
                             {
                                 if (item.ClockName.IndexOf(strToSearch, StringComparison.OrdinalIgnoreCase) >= 0)
                                 {
+                                    item.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                                     item.TimerCopy += new RoutedEventHandler(btCopy_Click);
                                     item.Margin = new Thickness(2);
                                     ContentList.Items.Add(item);
@@ -1460,6 +1470,7 @@ namespace Cute_Timer.Controls
                             {
                                 if (item.ClockName.IndexOf(strToSearch, StringComparison.OrdinalIgnoreCase) >= 0)
                                 {
+                                    item.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                                     item.TimerCopy += new RoutedEventHandler(btCopy_Click);
                                     item.Margin = new Thickness(2);
                                     ContentList.Items.Add(item);
@@ -1475,6 +1486,7 @@ namespace Cute_Timer.Controls
                                 // ClockName.
                                 if (item.DisplayText.IndexOf(strToSearch, StringComparison.OrdinalIgnoreCase) >= 0)
                                 {
+                                    item.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                                     item.TimerCopy += new RoutedEventHandler(btCopy_Click);
                                     item.Margin = new Thickness(2);
                                     ContentList.Items.Add(item);
@@ -1488,6 +1500,7 @@ namespace Cute_Timer.Controls
                             {
                                 if (item.ClockName.IndexOf(strToSearch, StringComparison.OrdinalIgnoreCase) >= 0)
                                 {
+                                    item.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                                     item.TimerCopy += new RoutedEventHandler(btCopy_Click);
                                     item.Margin = new Thickness(2);
                                     ContentList.Items.Add(item);
@@ -1501,6 +1514,7 @@ namespace Cute_Timer.Controls
                             {
                                 if (item.ClockName.IndexOf(strToSearch, StringComparison.OrdinalIgnoreCase) >= 0)
                                 {
+                                    item.TimerCopy -= new RoutedEventHandler(btCopy_Click);
                                     item.TimerCopy += new RoutedEventHandler(btCopy_Click);
                                     item.Margin = new Thickness(2);
                                     ContentList.Items.Add(item);

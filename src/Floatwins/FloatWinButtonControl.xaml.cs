@@ -162,8 +162,8 @@ namespace Cute_Timer.Floatwins
         }
 
         /// <summary>
-        /// The default is an empty string, so the Start/Pause button shows no text until a caller
-        /// sets this property.
+        /// The default is an empty string, so the Start/Pause button keeps the Start caption from
+        /// XAML until a caller sets this property.
         /// </summary>
         public static readonly DependencyProperty StartPauseStringProperty = DependencyProperty.Register("StartPauseString", typeof(String), typeof(FloatWinButtonControl), new PropertyMetadata(String.Empty, OnStartPauseStringChanged));
 
