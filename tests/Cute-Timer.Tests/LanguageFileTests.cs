@@ -7,8 +7,9 @@ using Xunit;
 namespace Cute_Timer.Tests
 {
     /// <summary>
-    /// The code stores the text of one key and later compares it with the text of another, so
-    /// these pairs must hold the same text in every language file the program ships.
+    /// Every language file the program ships holds the keys of the en-US file. The code stores
+    /// the text of one key and later compares it with the text of another, so these pairs must
+    /// hold the same text in every file.
     /// </summary>
     public class LanguageFileTests
     {
@@ -115,6 +116,7 @@ namespace Cute_Timer.Tests
         public void ComparedKeysHoldEqualTexts(string file)
         {
             Dictionary<string, string> texts = Read(file);
+            Assert.Equal(Read("Language_en-US.xaml").Keys.OrderBy(k => k), texts.Keys.OrderBy(k => k));
             for (int i = 0; i < EqualPairs.GetLength(0); i++)
             {
                 Assert.True(texts[EqualPairs[i, 0]] == texts[EqualPairs[i, 1]], EqualPairs[i, 0] + " = " + EqualPairs[i, 1]);
