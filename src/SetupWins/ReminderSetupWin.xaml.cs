@@ -177,9 +177,10 @@ namespace Cute_Timer.SetupWins
 
                 _reminder.WeeklyEveryWeeks = 1;
                 _reminder.WeeklyAtTime = weeklySelect.WeeklyAtTime.ToLongTimeString();
-                // The weekly schedule starts with one weekday, and btSave_Click restores the same
-                // default if the list is emptied.
-                _reminder.WeeklyWeekDays = new List<string>() { "Monday" };
+                // The weekly schedule starts with the day the control has checked (Sunday), as
+                // "SundayToggle"..."SaturdayToggle" like its toggles; btSave_Click puts Monday back
+                // if the list is emptied.
+                _reminder.WeeklyWeekDays = weeklySelect.WeeklyWeekDays;
 
                 _reminder.MonthlyEveryMonths = 1;
                 _reminder.MonthlyAtTime = monthlySelect.MonthlyAtTime.ToLongTimeString();
@@ -191,9 +192,11 @@ namespace Cute_Timer.SetupWins
                 _reminder.OnDateOfYear = annuallySelect.OnDateOfYear;
                 _reminder.YearlyMonthlyList = annuallySelect.YearlyMonthlyList;
 
-                // StartAfterTimeType set to the "Now" resource makes AddNextRun show the "remind
-                // now" text instead of a date for a new reminder.
-                _reminder.StartAfterTimeType = Application.Current.Resources["Global.Now"].ToString();
+                // StartAfterTimeType starts as SpecificTime at the time and date set below (now),
+                // the first entry most schedule controls show and a type every schedule in
+                // CheckNextRun knows. The controls report their first entry before this window
+                // listens, so an untouched combo never changes it.
+                _reminder.StartAfterTimeType = Application.Current.Resources["SpecificTime"].ToString();
                 _reminder.StartAfterTime = DateTime.Now.ToLongTimeString();
                 _reminder.StartAfterDate = DateTime.Now.ToShortDateString();
 
@@ -259,16 +262,21 @@ namespace Cute_Timer.SetupWins
                         break;
                     case ReminderRunType.Minutely:
                         rMinutely.IsChecked = true;
-                        minutelySelect.EveryMinute = _reminder.MinutelyEveryMinutes;
+                        // The type goes first: the control snaps the minutes against the type it
+                        // shows, and its events write the snapped values back to the reminder.
                         minutelySelect.StartAfterTimeType = _reminder.StartAfterTimeType;
+                        minutelySelect.EveryMinute = _reminder.MinutelyEveryMinutes;
                         minutelySelect.Startattime = Convert.ToDateTime(_reminder.StartAfterTime);
                         minutelySelect.Startatdate = Convert.ToDateTime(_reminder.StartAfterDate);
                         break;
                     case ReminderRunType.Hourly:
                         rHourly.IsChecked = true;
+                        // Setting a zero hour first makes the control raise its seconds to 10, and
+                        // that event writes 10 to the reminder, so the saved seconds are kept here.
+                        int _hourlyeverysecond = _reminder.HourlyEverySecond;
                         hourlySelect.HourlyEveryHour = _reminder.HourlyEveryHour;
                         hourlySelect.HourlyEveryMinute = _reminder.HourlyEveryMinute;
-                        hourlySelect.HourlyEverySecond = _reminder.HourlyEverySecond;
+                        hourlySelect.HourlyEverySecond = _hourlyeverysecond;
 
                         hourlySelect.StartAfterTimeType = _reminder.StartAfterTimeType;
                         hourlySelect.Startattime = Convert.ToDateTime(_reminder.StartAfterTime);
@@ -428,7 +436,7 @@ namespace Cute_Timer.SetupWins
             // The weekly list is never saved empty. Monday is put back as the only day.
             if (_reminder.WeeklyWeekDays.Count == 0)
             {
-                _reminder.WeeklyWeekDays = new List<string> { "Monday" };
+                _reminder.WeeklyWeekDays = new List<string> { "MondayToggle" };
             }
 
             // For a sound from disk, AlarmSoundFile already holds the file path. The combo text,

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using Cute_Timer.Code.ReminderProcess;
 using Cute_Timer.Code;
 using Xunit;
@@ -42,6 +44,17 @@ namespace Cute_Timer.Tests
             Assert.Null(CheckNextRun.RunWeekly("x", 0, "", null, "", "", now));
             Assert.Null(CheckNextRun.RunMonthly("x", 0, "", "", "", "", "", now));
             Assert.Null(CheckNextRun.RunYearly("x", 0, "", "", "", "", "", now));
+        }
+
+        [Fact]
+        public void WeekDayMatchesTheNamesWeeklySelectStores()
+        {
+            MethodInfo check = typeof(CheckNextRun).GetMethod("CheckNextRunWeekDay", BindingFlags.NonPublic | BindingFlags.Static);
+            List<string> days = new List<string> { "SundayToggle", "WednesdayToggle" };
+            // 1 March 2026 is a Sunday.
+            Assert.True((bool)check.Invoke(null, new object[] { new DateTime(2026, 3, 1), days }));
+            Assert.False((bool)check.Invoke(null, new object[] { new DateTime(2026, 3, 2), days }));
+            Assert.True((bool)check.Invoke(null, new object[] { new DateTime(2026, 3, 4), days }));
         }
     }
 }

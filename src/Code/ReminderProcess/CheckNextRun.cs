@@ -631,9 +631,9 @@ namespace Cute_Timer.Code.ReminderProcess
     private static bool CheckNextRunWeekDay(DateTime _weekday, List<string> weekdays)
     {
       var retDayOfWeek = string.Empty;
-      // Format "d" gives the weekday as a number, "0" for Sunday up to "6" for Saturday. The
-      // weekday list must therefore hold those digit strings, not day names.
-      retDayOfWeek = _weekday.DayOfWeek.ToString("d");
+      // The weekday list holds the names WeeklySelect stores, "SundayToggle" up to
+      // "SaturdayToggle", so the day's English name is given the same ending.
+      retDayOfWeek = _weekday.DayOfWeek.ToString() + "Toggle";
 
       if (weekdays.Contains(retDayOfWeek)) return true;
 

@@ -196,11 +196,11 @@ namespace Cute_Timer.SetupWins.SetupControls
             List<string> comList2 = new List<string>();
             comList2.Add(Application.Current.Resources["WIN6MONTHDATE1"].ToString());
             comList2.Add(Application.Current.Resources["WIN6DOTW"].ToString());
-            // WIN6COMBO2 to WIN6COMBO4 also appear in the start type list. Each handler reads only
-            // its own combo, so the shared texts do not mix.
-            comList2.Add(Application.Current.Resources["WIN6COMBO2"].ToString());
-            comList2.Add(Application.Current.Resources["WIN6COMBO3"].ToString());
-            comList2.Add(Application.Current.Resources["WIN6COMBO4"].ToString());
+            // Monday to Wednesday have keys of their own: WIN6COMBO2 to WIN6COMBO4 are start types
+            // in the list above, and one key cannot hold both texts.
+            comList2.Add(Application.Current.Resources["WIN6DOTW2"].ToString());
+            comList2.Add(Application.Current.Resources["WIN6DOTW3"].ToString());
+            comList2.Add(Application.Current.Resources["WIN6DOTW4"].ToString());
             comList2.Add(Application.Current.Resources["WIN6COMBO5"].ToString());
             comList2.Add(Application.Current.Resources["WIN6COMBO6"].ToString());
             comList2.Add(Application.Current.Resources["WIN6COMBO7"].ToString());

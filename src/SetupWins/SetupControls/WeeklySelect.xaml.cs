@@ -124,8 +124,9 @@ namespace Cute_Timer.SetupWins.SetupControls
                 // null, so the Add and Remove calls in the toggle handlers would run against null.
                 if (_weeklyweekdays != null)
                 {
-                    //Sunday
-                    if (_weeklyweekdays.Contains("SundayToggle")) { _weeklyweekdays.Remove("SundayToggle"); togSun.IsChecked = true; }
+                    //Sunday (already checked by the constructor, so it is unchecked first for
+                    // togSun_Checked to add it back)
+                    if (_weeklyweekdays.Contains("SundayToggle")) { _weeklyweekdays.Remove("SundayToggle"); togSun.IsChecked = false; togSun.IsChecked = true; }
                     else { togSun.IsChecked = false; }
                     //Monday
                     if (_weeklyweekdays.Contains("MondayToggle")) { _weeklyweekdays.Remove("MondayToggle"); togMon.IsChecked = true; }
