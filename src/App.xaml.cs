@@ -77,12 +77,10 @@ namespace Cute_Timer
         }
 
         /// <summary>
-        /// The main window is created here but shown only once the trial question is settled.
+        /// The main window is created and shown only once the trial question is settled.
         /// </summary>
         private void ContinueToLoad()
         {
-            w1 = new MainWindow();
-
             // When StartCheck is true, the days-left panel shows first and the main window opens
             // only after its continue click. CanUseCuteTimer then stays false.
             if (CheckV.StartCheck())
@@ -106,6 +104,7 @@ namespace Cute_Timer
 
         private void ShowMainWindow()
         {
+            w1 = new MainWindow();
             w1.Show();
         }
 

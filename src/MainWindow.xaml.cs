@@ -366,7 +366,7 @@ namespace Cute_Timer
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btBuy_Click(object sender, RoutedEventArgs e)
         {
-            Process.Start(App.BuyLink);
+            Process.Start("http://www.orders.example/Order.aspx");
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

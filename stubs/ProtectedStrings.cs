@@ -1,14 +1,17 @@
 // Stand-in for the string-protection runtime that the original build was processed with. That
 // runtime and its encrypted strings are not part of this project and are not available, so no
-// protected string is decoded here: Get returns the id itself as text. Tray icon, image names,
-// sound file paths and the routed event names that ask for them get that text instead.
+// protected string is decoded here and there is no table of ids: Get returns a placeholder
+// address built from the id, "pack://application:,,,/Protected/<id>". The only placeholder
+// shipped is a blank 16x16 tray icon, stubs/Protected/15318; every other id names nothing, so
+// the tray tooltip shows the address, images stay blank and no built-in sound is found. Each id
+// gives its own address, so the routed event names built from them stay unique.
 namespace Cute_Timer
 {
     public static class ProtectedStrings
     {
         public static string Get(int id)
         {
-            return id.ToString();
+            return "pack://application:,,,/Protected/" + id;
         }
     }
 }
