@@ -487,7 +487,6 @@ namespace Cute_Timer.Controls
                                 Minutes = itm.Minutes,
                                 Seconds = itm.Seconds,
                                 
-                                reminderStatus = itm.reminderStatus,
                                 ShowMessage = itm.ShowMessage,
                                 EnableSound = itm.EnableSound,
                                 EnableActions = itm.EnableActions,
@@ -502,7 +501,7 @@ namespace Cute_Timer.Controls
                                 DailyAtTime = itm.DailyAtTime,
                                 WeeklyEveryWeeks = itm.WeeklyEveryWeeks,
                                 WeeklyAtTime = itm.WeeklyAtTime,
-                                WeeklyWeekDays = itm.WeeklyWeekDays,
+                                WeeklyWeekDays = new List<string>(itm.WeeklyWeekDays),
                                 MonthlyEveryMonths = itm.MonthlyEveryMonths,
                                 MonthlyAtTime = itm.MonthlyAtTime,
                                 OnDateOfMonth = itm.OnDateOfMonth,
@@ -542,8 +541,9 @@ namespace Cute_Timer.Controls
 
                                 ActionType=itm.ActionType,
                                 ShutdownPCType=itm.ShutdownPCType,
-                                Apps=itm.Apps,
-                                TotalSeconds=itm.TotalSeconds
+                                Apps=new List<AppDataType>(itm.Apps),
+                                TotalSeconds=itm.TotalSeconds,
+                                reminderStatus = itm.reminderStatus
                             };
 
                             ReminderCopyItem.Margin = new Thickness(2);

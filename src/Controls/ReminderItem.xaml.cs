@@ -1162,6 +1162,7 @@ namespace Cute_Timer.Controls
                 StartClickTime = DateTime.Now.ToString();
             }
             BaseDateTime = Convert.ToDateTime(StartClickTime);
+            _timerRunMode = TimerRunMode.RunCountDownTimer;
             switch (reminderRunType)
             {
                 case ReminderRunType.Once:

@@ -143,6 +143,8 @@ namespace Cute_Timer.SetupWins
 
                 _reminder.ShowIDName = true;
                 _reminder.ShowTimeCaption = true;
+                chkShowID.IsChecked = true;
+                chkShowTimeCaption.IsChecked = true;
                 _reminder.StopCountingOnZero = false;
 
                 _reminder.Years = 0;
@@ -155,6 +157,8 @@ namespace Cute_Timer.SetupWins
 
                 _reminder.ShowMessage = true;
                 _reminder.EnableSound = true;
+                chkShowMessage.IsChecked = true;
+                chkEnableSound.IsChecked = true;
 
                 _reminder.EnableActions = false;
 

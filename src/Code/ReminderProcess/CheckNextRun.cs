@@ -353,9 +353,8 @@ namespace Cute_Timer.Code.ReminderProcess
       }
       else if (StartAfterTimeType == Application.Current.Resources["WindowStartsOrCopied"].ToString())
       {
-        // Counts from the click or copy time as given, including its time of day. The daily time
-        // is still added at the end, on top of that time.
-        Nextrun = _StartClickTime;
+        // Counts from the date of the click or copy, at midnight; the daily time is added at the end.
+        Nextrun = _StartClickTime.Date;
 
         if (Nextrun.Date == DateTime.Now.Date)
         {
@@ -720,7 +719,7 @@ namespace Cute_Timer.Code.ReminderProcess
 
     /// <summary>
     /// Finds the Sunday of the week being run: step from the start's Sunday by the week interval
-    /// until reaching today, then go back 7 days. It then tries up to three weeks, each one
+    /// until reaching today, then go back one interval. It then tries up to three weeks, each one
     /// interval apart, until an allowed weekday is found.
     /// </summary>
     private static DateTime WeeklyStartAtDateTime(DateTime startdatetime, DateTime dtCurrentTime, TimeSpan span,
@@ -732,7 +731,7 @@ namespace Cute_Timer.Code.ReminderProcess
       var Nextrun = new DateTime();
       Nextrun = SundayAtMidnightByDate(startdatetime);
       // Sunday before a datetime
-      currWeekEnd = SpansAdd(Nextrun, dtCurrentTime.Date, span).AddDays(-7);
+      currWeekEnd = SpansAdd(Nextrun, dtCurrentTime.Date, span).Subtract(span);
       currWeekStart = SundayAtMidnightByDate(currWeekEnd);
 
       Nextrun = FoundRunableWeekDays(currWeekStart, dtCurrentTime, WeeklyAtTime, WeeklyWeekDays, ref runDateFound);
@@ -770,15 +769,13 @@ namespace Cute_Timer.Code.ReminderProcess
         WeeklyAtTime, WeeklyWeekDays, ref runableDateFound);
       if (!runableDateFound)
       {
-        // For a one-week interval the next week is simply 7 days on. For longer intervals the span
-        // is added and then 7 days are taken off.
         if (span.Days == 7)
         {
           Nextrun = currWeekStart.AddDays(7);
         }
         else
         {
-          Nextrun = currWeekStart.Add(span).AddDays(-7);
+          Nextrun = currWeekStart.Add(span);
         }
 
         currWeekStart = SundayAtMidnightByDate(Nextrun);
@@ -1426,13 +1423,12 @@ namespace Cute_Timer.Code.ReminderProcess
     //  Dates A Month
     private static List<DateTime> DateInstances(DateTime start, DateTime end, DayOfWeek day, int weeks)
     {
-      // start must not be after end, or this throws ArgumentOutOfRangeException. CheckRunMonthDays
-      // never goes past the month end, so it never hits this.
-      if (start > end) throw new ArgumentOutOfRangeException("start", "Start must be older than end.");
+      // start's date must not be after end's, or this throws ArgumentOutOfRangeException.
+      if (start.Date > end.Date) throw new ArgumentOutOfRangeException("start", "Start must be older than end.");
 
       var retDates = new List<DateTime>();
-      for (var monthcount = start;
-        monthcount < end;
+      for (var monthcount = start.Date;
+        monthcount <= end;
         monthcount = monthcount.AddMonths(1))
       {
         var date = new DateTime(monthcount.Year, monthcount.Month, 1);
@@ -1476,21 +1472,13 @@ namespace Cute_Timer.Code.ReminderProcess
       {
         if (StartMonthTop < currMonthTop)
         {
-          // Stepping begins one month before the start. Example: start March, every 3, now August
-          // gives February, May, August, so the first run month found equals the current month.
-          StartMonthTop = StartMonthTop.AddMonths(-1);
+          // Stepping begins at the start month. Example: start March, every 3, now August gives
+          // March, June, September, so the first run month found is September.
           for (;
             StartMonthTop < currMonthTop;
             StartMonthTop = StartMonthTop.AddMonths(MonthlyEveryMonths))
           {
           }
-        }
-        else
-        {
-          // When the start month is not before the current month, the first run month is the start
-          // month minus one plus the interval.
-          StartMonthTop = StartMonthTop.AddMonths(-1);
-          StartMonthTop = StartMonthTop.AddMonths(MonthlyEveryMonths);
         }
       }
       else if (MonthlyEveryMonths == 1)
