@@ -154,7 +154,7 @@ namespace Cute_Timer
         {
             Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
             dlg.DefaultExt = ".wav";
-            dlg.Filter = "Media files(.wav;. mp3; . wma) | * .wav; * .mp3; * .wma";
+            dlg.Filter = "Media files (*.wav;*.mp3;*.wma)|*.wav;*.mp3;*.wma";
             bool? result = dlg.ShowDialog(); 
 
             if (result == true)

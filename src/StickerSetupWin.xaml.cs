@@ -150,8 +150,8 @@ namespace Cute_Timer
                 if (_sticker.SelectType == SelectStickerStyleType.SelectBackground)
                 {
 
-                    rBackgroundColor.IsChecked = true;
                     ColorPicker_bg.SelectedColor = _sticker.BackgroundColor;
+                    rBackgroundColor.IsChecked = true;
                 }
                 else if (_sticker.SelectType == SelectStickerStyleType.SelectTemplate)
                 {

@@ -213,6 +213,7 @@ namespace Cute_Timer.Controls
                     {
                         fw.CloseFloatWin = true;
                     }
+                    btLanuch.Content = Application.Current.Resources["_Display_"].ToString();
                 }
                 else
                 {

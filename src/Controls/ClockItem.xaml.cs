@@ -916,6 +916,7 @@ namespace Cute_Timer.Controls
                     {
                         fw.CloseFloatWin = true;
                     }
+                    btLanuch.Content = Application.Current.Resources["FloatWin"].ToString();
                 }
                 else
                 {

@@ -1286,11 +1286,11 @@ namespace Cute_Timer.Controls
                         string[] arraySec = arrayIntervalBase[2].Split('.');
 
                         // Each stopwatch's display text is read back as "h:m:s.f" and split on ':'
-                        // and then '.'. The part after the dot goes into the milliseconds slot of
-                        // the TimeSpan constructor as it stands, so "00:01:05.50" adds 0 h, 1 min,
-                        // 5 s and 50 ms. Text with fewer than three ':' parts, or with no '.',
-                        // throws here, and the catch below reports it.
-                        total += new TimeSpan(0, int.Parse(arrayIntervalBase[0]), int.Parse(arrayIntervalBase[1]), int.Parse(arraySec[0]), int.Parse(arraySec[1]));
+                        // and then '.'. The part after the dot is hundredths, so it is multiplied
+                        // by 10 into the milliseconds slot: "00:01:05.50" adds 0 h, 1 min, 5 s and
+                        // 500 ms. Text with fewer than three ':' parts, or with no '.', throws
+                        // here, and the catch below reports it.
+                        total += new TimeSpan(0, int.Parse(arrayIntervalBase[0]), int.Parse(arrayIntervalBase[1]), int.Parse(arraySec[0]), int.Parse(arraySec[1]) * 10);
                     }
 
                     TimeSpan newTotal;

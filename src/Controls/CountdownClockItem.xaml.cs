@@ -299,6 +299,7 @@ namespace Cute_Timer.Controls
                     {
                         fw.CloseFloatWin = true;
                     }
+                    btLanuch.Content = Application.Current.Resources["LanuchFloat"].ToString();
                 }
                 else
                 {
@@ -584,12 +585,11 @@ namespace Cute_Timer.Controls
 
         void btEdit_Click(object sender, RoutedEventArgs e)
         {
-            // Loads the full run length, not the time left, into the fields, so the setup window
+            // Loads the saved set time, not the time left, into the fields, so the setup window
             // shows the configured time. This overwrites the live remaining time.
-            ts = TimeSpan.FromSeconds(Convert.ToDouble(LastSeconds));
-            Hours = ts.Days * 24 + ts.Hours;
-            Minutes = ts.Minutes;
-            Seconds = ts.Seconds;
+            Hours = SavedHours;
+            Minutes = SavedMinutes;
+            Seconds = SavedSeconds;
 
             CountdownSetupWin win = new CountdownSetupWin(this);
             win.Topmost = true;

@@ -114,6 +114,9 @@ namespace Cute_Timer.Controls
                 stickeritem.PanelBorder.Background = (VisualBrush)stickeritem.FindResource(stickeritem.StyleName);
                 stickeritem.fw.StyleName = stickeritem.StyleName;
             }
+            // The desktop window repaints only when its own values change, so it is given the
+            // item's look here.
+            stickeritem.fw.PanelBorder.Background = stickeritem.PanelBorder.Background;
 
             return newValue;
         }
@@ -294,11 +297,12 @@ namespace Cute_Timer.Controls
                 _closefloatwin = value;
                 if (_closefloatwin)
                 {
-                    // Setting true only closes the window; the button text is left as it is.
+                    // Setting true closes the window and puts the button back to its show text.
                     if (!fw.CloseFloatWin)
                     {
                         fw.CloseFloatWin = true;
                     }
+                    btLanuch.Content = App.Current.Resources[StringResources.ShowDesktopSticker.ToString()].ToString();
                 }
                 else
                 {

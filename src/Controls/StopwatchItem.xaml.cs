@@ -158,6 +158,7 @@ namespace Cute_Timer.Controls
                 {
                     if (!this.fw.CloseFloatWin)
                         this.fw.CloseFloatWin = true;
+                    this.btLanuch.Content = Application.Current.Resources["SHOW"].ToString();
                 }
                 else
                 {

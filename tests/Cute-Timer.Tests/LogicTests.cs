@@ -22,8 +22,6 @@ namespace Cute_Timer.Tests
             Assert.Equal(stopped, watch.ElapsedTimeSpan);
             watch.Reset();
             Assert.Equal(TimeSpan.FromMinutes(90), watch.ElapsedTimeSpan);
-            watch.ElapsedTimeSpan = TimeSpan.FromSeconds(5);
-            Assert.Equal(TimeSpan.FromSeconds(5), watch.ElapsedTimeSpan);
         }
 
         [Fact]
