@@ -86,7 +86,6 @@ namespace Cute_Timer.Code.ReminderProcess
       if (WeeklyEveryWeeks <= 0) return null;
 
       // A week interval is turned into whole days, so every 2 weeks becomes a span of 14 days.
-      // WeeklyCurrentTimeSmallerThanStartDateTime tests span.Days == 7 to spot the one-week case.
       var nextRun = WeeklyGetNextRunTime(StartAfterTimeType, new TimeSpan(WeeklyEveryWeeks * 7, 0, 0, 0),
         DateTime.Now, WeeklyAtTime, WeeklyWeekDays, StartAfterTime, StartAfterDate, _StartClickTime);
 
@@ -769,15 +768,7 @@ namespace Cute_Timer.Code.ReminderProcess
         WeeklyAtTime, WeeklyWeekDays, ref runableDateFound);
       if (!runableDateFound)
       {
-        if (span.Days == 7)
-        {
-          Nextrun = currWeekStart.AddDays(7);
-        }
-        else
-        {
-          Nextrun = currWeekStart.Add(span);
-        }
-
+        Nextrun = currWeekStart.Add(span);
         currWeekStart = SundayAtMidnightByDate(Nextrun);
         Nextrun = EarlyFoundRunableWeekDays(currWeekStart, StartAfterDateTime, StartAfterTime, StartAfterDate,
           WeeklyAtTime, WeeklyWeekDays, ref runableDateFound);
