@@ -1474,8 +1474,10 @@ namespace Cute_Timer.Code.ReminderProcess
       }
       else if (MonthlyEveryMonths == 1)
       {
-        // For every month the current month is always the run month.
-        StartMonthTop = currMonthTop;
+        // For every month, a past or current start month becomes the current month. A future start
+        // month is kept.
+        if (StartMonthTop < currMonthTop)
+          StartMonthTop = currMonthTop;
       }
 
       runMonthTop = StartMonthTop;
@@ -1487,7 +1489,7 @@ namespace Cute_Timer.Code.ReminderProcess
         {
           Nextrun = CheckRunMonthDays(StartAfterDateTime, dtCurrentTime, MonthlyAtTime, OnDateOfMonth, MonthlyDateType,
             ref runDateFound);
-          if (!runDateFound)
+          if (!runDateFound || Nextrun < StartAfterDateTime)
           {
             var _runMonth = runMonthTop.AddMonths(MonthlyEveryMonths);
             Nextrun = CheckRunMonthDays(_runMonth, dtCurrentTime, MonthlyAtTime, OnDateOfMonth, MonthlyDateType,
@@ -1510,7 +1512,7 @@ namespace Cute_Timer.Code.ReminderProcess
       {
         Nextrun = CheckRunMonthDays(runMonthTop, dtCurrentTime, MonthlyAtTime, OnDateOfMonth, MonthlyDateType,
           ref runDateFound);
-        if (!runDateFound)
+        if (!runDateFound || Nextrun < StartAfterDateTime)
         {
           var _runMonth = runMonthTop.AddMonths(MonthlyEveryMonths);
           Nextrun = CheckRunMonthDays(_runMonth, dtCurrentTime, MonthlyAtTime, OnDateOfMonth, MonthlyDateType,
@@ -1565,7 +1567,8 @@ namespace Cute_Timer.Code.ReminderProcess
         {
           Nextrun = CheckRunYearDays(StartAfterDateTime, dtCurrentTime, YearlyAtTime, OnDateOfYear, YearlyMonthlyList,
             ref runDateFound);
-          if (!runDateFound)
+          // CheckRunYearDays compares only with today, so a run before the start is passed over here.
+          if (!runDateFound || Nextrun < StartAfterDateTime)
           {
             var yrun = yRunYearTop.AddYears(YearlyEveryYears);
             Nextrun = CheckRunYearDays(yrun, dtCurrentTime, YearlyAtTime, OnDateOfYear, YearlyMonthlyList,
@@ -1588,7 +1591,7 @@ namespace Cute_Timer.Code.ReminderProcess
       {
         Nextrun = CheckRunYearDays(yRunYearTop, dtCurrentTime, YearlyAtTime, OnDateOfYear, YearlyMonthlyList,
           ref runDateFound);
-        if (!runDateFound)
+        if (!runDateFound || Nextrun < StartAfterDateTime)
         {
           var yrun = yRunYearTop.AddYears(YearlyEveryYears);
           Nextrun = CheckRunYearDays(yrun, dtCurrentTime, YearlyAtTime, OnDateOfYear, YearlyMonthlyList, ref runDateFound);

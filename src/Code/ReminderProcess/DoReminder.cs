@@ -56,8 +56,9 @@ namespace Cute_Timer.Code.ReminderProcess
                 }
                 Process.Start(p);
             }
-            catch
+            catch (Exception ex)
             {
+                new MessageWin(_FileName + ": " + ex.Message) { Topmost = true }.Show();
             }
         }
 
@@ -68,8 +69,9 @@ namespace Cute_Timer.Code.ReminderProcess
             {
                 Process.Start(_url);
             }
-            catch
+            catch (Exception ex)
             {
+                new MessageWin(_url + ": " + ex.Message) { Topmost = true }.Show();
             }
         }
 
