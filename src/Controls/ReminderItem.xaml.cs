@@ -431,9 +431,8 @@ namespace Cute_Timer.Controls
         }
 
         /// <summary>
-        /// Setting false shows the float window by clicking the launch button. If the window is
-        /// already pinned, that click hides it instead. Setting true only marks the window to
-        /// close.
+        /// Setting false shows the float window by clicking the launch button, unless the button
+        /// already shows it as pinned. Setting true only marks the window to close.
         /// </summary>
         public bool CloseFloatWin
         {
@@ -451,9 +450,10 @@ namespace Cute_Timer.Controls
                 else
                 {
                     fw.CloseFloatWin = false;
-                    // The raised click toggles the button, so its effect depends on the button's
-                    // current content.
-                    btLanuch.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+                    // The raised click toggles the button, so it is raised only while the button
+                    // shows the window as hidden.
+                    if ((string)btLanuch.Content == App.Current.Resources["Icon_Lanuch"].ToString())
+                        btLanuch.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
                 }
             }
         }
@@ -1546,16 +1546,17 @@ namespace Cute_Timer.Controls
             }
             else if (TimeFormat == App.Current.Resources["Icon_HMS"].ToString())
             {
-                // Total hours are rounded away from zero. For example, 1.5 h shows 2 while the
-                // minutes field still shows 30.
-                _timecaptiondatatype.T4 = Math.Round(ts.TotalHours, 0, MidpointRounding.AwayFromZero).ToString();
+                // Total hours are truncated like the other fields. For example, 1.5 h shows 1
+                // while the minutes field shows 30.
+                _timecaptiondatatype.T4 = Math.Truncate(ts.TotalHours).ToString();
                 _timecaptiondatatype.T5 = Minutes.ToString("00");
                 _timecaptiondatatype.T6 = Seconds.ToString("00");
             }
             else if (TimeFormat == App.Current.Resources["Icon_MS"].ToString())
             {
-                // Total minutes are rounded away from zero. For example, 90.5 min shows 91.
-                _timecaptiondatatype.T5 = Math.Round(ts.TotalMinutes, 0, MidpointRounding.AwayFromZero).ToString();
+                // Total minutes are truncated like the other fields. For example, 90.5 min shows 90
+                // while the seconds field shows 30.
+                _timecaptiondatatype.T5 = Math.Truncate(ts.TotalMinutes).ToString();
                 _timecaptiondatatype.T6 = Seconds.ToString("00");
             }
             else if (TimeFormat == App.Current.Resources["Icon_S"].ToString())

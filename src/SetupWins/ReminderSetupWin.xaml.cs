@@ -288,10 +288,13 @@ namespace Cute_Timer.SetupWins
                         break;
                     case ReminderRunType.Daily:
                         rDaily.IsChecked = true;
+                        // Seven or more days make the control step its start type up, and that
+                        // event writes the new type to the reminder, so the saved type is kept here.
+                        string _dailystartaftertimetype = _reminder.StartAfterTimeType;
                         dailySelect.DailyEveryDay = _reminder.DailyEveryDays;
                         dailySelect.DailyAtTime = Convert.ToDateTime(_reminder.DailyAtTime);
 
-                        dailySelect.StartAfterTimeType = _reminder.StartAfterTimeType;
+                        dailySelect.StartAfterTimeType = _dailystartaftertimetype;
                         dailySelect.Startattime = Convert.ToDateTime(_reminder.StartAfterTime);
                         dailySelect.Startatdate = Convert.ToDateTime(_reminder.StartAfterDate);
                         break;
@@ -861,14 +864,15 @@ namespace Cute_Timer.SetupWins
             OpenFileDialog openFileDialog = new OpenFileDialog();
             openFileDialog.DefaultExt = "wav";
             openFileDialog.Filter = "Audio files(.wav,.mp3,.wma,.m4a)|*.wav;*.mp3;*.wma;*.m4a";
-            // ShowDialog returns true only when a file was chosen. Only then is the path stored.
+            // ShowDialog returns true only when a file was chosen. Only then is the path stored and
+            // the source switched to disk; a cancelled dialog leaves the sound as it was.
             Nullable<bool> result = openFileDialog.ShowDialog();
             if (result == true)
             {
                 _reminder.AlarmSoundFile = openFileDialog.FileName;
+                _reminder.AlarmSoundFromHardDrive = true;
+                comboAlarm.Text = "";
             }
-            _reminder.AlarmSoundFromHardDrive = true;
-            comboAlarm.Text = "";
         }
 
         /// <summary>
@@ -1392,6 +1396,8 @@ namespace Cute_Timer.SetupWins
         /// </summary>
         private void beforeTime_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            // A cleared box has no value and keeps the last time.
+            if (!this.beforeTime.Value.HasValue) return;
             _reminder.ReminderBeforeTime = this.beforeTime.Value.Value;
         }
 
@@ -1402,6 +1408,7 @@ namespace Cute_Timer.SetupWins
 
         private void afterTime_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!this.afterTime.Value.HasValue) return;
             _reminder.ReminderAfterTime = this.afterTime.Value.Value;
         }
 

@@ -214,7 +214,9 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void yearSelector_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            // The up-down has Minimum="1" in the XAML, so the interval is at least one year.
+            // The up-down has Minimum="1" in the XAML, so the interval is at least one year. A
+            // cleared box has no value and keeps the last interval.
+            if (!yearSelector.Value.HasValue) return;
             _yearlyeveryyear = yearSelector.Value.Value;
             DigitUpDownValueChangedEventArgs digitUpDownValueChangedEventArgs = new DigitUpDownValueChangedEventArgs(EveryYearValueChangedEvent, this);
             digitUpDownValueChangedEventArgs.IntValue = _yearlyeveryyear;
@@ -223,6 +225,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void EveryYearAtTimePicker_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!EveryYearAtTimePicker.Value.HasValue) return;
             _yearlyattime = EveryYearAtTimePicker.Value.Value;
             DateTimePickerValueChangedEventArgs dateTimePickerValueChangedEventArgs = new DateTimePickerValueChangedEventArgs(EveryYearAtTimeValueChangedEvent, this);
             dateTimePickerValueChangedEventArgs.DateTimeValue = _yearlyattime;
@@ -258,6 +261,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void StartAtTime_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!StartAtTime.Value.HasValue) return;
             _startattime = StartAtTime.Value.Value;
             DateTimePickerValueChangedEventArgs dateTimePickerValueChangedEventArgs = new DateTimePickerValueChangedEventArgs(StartTimeValueChangedEvent, this);
             dateTimePickerValueChangedEventArgs.DateTimeValue = _startattime;
@@ -266,6 +270,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void StartAtDatePicker_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!StartAtDatePicker.Value.HasValue) return;
             _startatdate = StartAtDatePicker.Value.Value;
             DateTimePickerValueChangedEventArgs dateTimePickerValueChangedEventArgs = new DateTimePickerValueChangedEventArgs(StartDateValueChangedEvent, this);
             dateTimePickerValueChangedEventArgs.DateTimeValue = _startatdate;

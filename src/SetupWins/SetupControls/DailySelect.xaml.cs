@@ -179,8 +179,8 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void daySelector_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            // The direct cast throws if the spinner is cleared to null, because Value is a
-            // nullable int.
+            // A spinner cleared to null keeps the last day count.
+            if (!daySelector.Value.HasValue) return;
             _dailyeveryday =(int)daySelector.Value;
 
             // Runs before the event is raised, so any automatic combo switch is reported to the
@@ -194,6 +194,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void EveryDayAtTimePicker_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!EveryDayAtTimePicker.Value.HasValue) return;
             _dailyattime = (DateTime)EveryDayAtTimePicker.Value;
 
             DateTimePickerValueChangedEventArgs myevent = new DateTimePickerValueChangedEventArgs(EveryAtTimeValueChangedEvent, this);
@@ -247,6 +248,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void StartAtTime_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!StartAtTime.Value.HasValue) return;
             _startattime = (DateTime)StartAtTime.Value;
 
             DateTimePickerValueChangedEventArgs myevent = new DateTimePickerValueChangedEventArgs(StartTimeValueChangedEvent, this);
@@ -256,6 +258,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void StartAtDatePicker_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!StartAtDatePicker.Value.HasValue) return;
             _startatdate = (DateTime)StartAtDatePicker.Value;
 
             DateTimePickerValueChangedEventArgs myevent = new DateTimePickerValueChangedEventArgs(StartDateValueChangedEvent, this);
@@ -297,10 +300,8 @@ namespace Cute_Timer.SetupWins.SetupControls
         {
             if (_dailyeveryday >= 7 && _dailyeveryday < 30)
             {
-                // Compares against the "Daily" resource, which is not one of the keys loaded into
-                // the combo, so this branch only matches if that resource has the same text as a
-                // listed item.
-                if ((String)comStartAfterTimeType.SelectedItem == Application.Current.Resources["Daily"].ToString())
+                // Compares against "DailyI", the key iniCombo loaded as the first entry.
+                if ((String)comStartAfterTimeType.SelectedItem == Application.Current.Resources["DailyI"].ToString())
                 {
                     // Changing SelectedItem here re-enters the selection handler, which raises
                     // StartAfterTimeTypeValueChanged.

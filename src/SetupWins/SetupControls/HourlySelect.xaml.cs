@@ -180,14 +180,15 @@ namespace Cute_Timer.SetupWins.SetupControls
         //Events
         private void hourSelector_ValueChanged(object sender, RoutedPropertyChangedEventArgs<Object> e)
         {
-            if (ControlIsLoaded)
+            // A cleared box has no value and keeps the last count.
+            if (ControlIsLoaded && hourSelector.Value.HasValue)
             {
                 _hourlyeveryhour = hourSelector.Value.Value;
 
-                // Stops the interval from becoming zero. Setting the seconds runs
-                // secondSelector_ValueChanged first, so the seconds event is raised before this
-                // handler raises its own event.
-                if ((_hourlyeveryhour == 0) && (_hourlyeveryminute == 0) && (_hourlyeverysecond == 0))
+                // Keeps the interval at the 10-second floor of the seconds handler. Setting the
+                // seconds runs secondSelector_ValueChanged first, so the seconds event is raised
+                // before this handler raises its own event.
+                if ((_hourlyeveryhour == 0) && (_hourlyeveryminute == 0) && (_hourlyeverysecond < 10))
                     secondSelector.Value = 10;
 
                 EvaluateEveryHourValue();
@@ -203,11 +204,11 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void minuteSelector_ValueChanged(object sender, RoutedPropertyChangedEventArgs<Object> e)
         {
-            if (ControlIsLoaded)
+            if (ControlIsLoaded && minuteSelector.Value.HasValue)
             {
                 _hourlyeveryminute = minuteSelector.Value.Value;
 
-                if ((_hourlyeveryhour == 0) && (_hourlyeveryminute == 0) && (_hourlyeverysecond == 0))
+                if ((_hourlyeveryhour == 0) && (_hourlyeveryminute == 0) && (_hourlyeverysecond < 10))
                     secondSelector.Value = 10;
 
                 EvaluateEveryHourValue();
@@ -223,7 +224,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void secondSelector_ValueChanged(object sender, RoutedPropertyChangedEventArgs<Object> e)
         {
-            if (ControlIsLoaded)
+            if (ControlIsLoaded && secondSelector.Value.HasValue)
             {
                 _hourlyeverysecond = secondSelector.Value.Value;
 
@@ -309,6 +310,7 @@ namespace Cute_Timer.SetupWins.SetupControls
         {
             // No ControlIsLoaded check here, so changes made during construction also pass through
             // this handler.
+            if (!StartAtTime.Value.HasValue) return;
             _startattime = StartAtTime.Value.Value;
             var newEventArgs = new DateTimePickerValueChangedEventArgs(StartTimeValueChangedEvent, this);
             newEventArgs.DateTimeValue = _startattime;
@@ -317,6 +319,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void StartAtDatePicker_ValueChanged(object sender, RoutedPropertyChangedEventArgs<Object> e)
         {
+            if (!StartAtDatePicker.Value.HasValue) return;
             _startatdate = StartAtDatePicker.Value.Value;
             var newEventArgs = new DateTimePickerValueChangedEventArgs(StartDateValueChangedEvent, this);
             newEventArgs.DateTimeValue = _startatdate;

@@ -220,6 +220,8 @@ namespace Cute_Timer.SetupWins.SetupControls
         {
             // The value is copied into the field before the event is raised, so a handler that
             // reads MonthlyEveryMonth sees the new value.
+            // A cleared box has no value and keeps the last interval.
+            if (!monthSelector.Value.HasValue) return;
             _monthlyeverymonth = (int)monthSelector.Value;
             //raise event
             DigitUpDownValueChangedEventArgs args = new DigitUpDownValueChangedEventArgs(EveryMonthValueChangedEvent, this);
@@ -231,6 +233,7 @@ namespace Cute_Timer.SetupWins.SetupControls
         {
             // The field is updated first so handlers read the same value that args.DateTimeValue
             // carries.
+            if (!EveryMonthAtTimePicker.Value.HasValue) return;
             _monthlyattime = (DateTime)EveryMonthAtTimePicker.Value;
             //raise event
             DateTimePickerValueChangedEventArgs args = new DateTimePickerValueChangedEventArgs(EveryMonthAtTimeValueChangedEvent, this);
@@ -271,6 +274,7 @@ namespace Cute_Timer.SetupWins.SetupControls
         }
         private void StartAtTime_ValueChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!StartAtTime.Value.HasValue) return;
             _startattime = (DateTime)StartAtTime.Value;
             //raise event
             DateTimePickerValueChangedEventArgs args = new DateTimePickerValueChangedEventArgs(StartTimeValueChangedEvent, this);
@@ -282,6 +286,7 @@ namespace Cute_Timer.SetupWins.SetupControls
         {
             // The field is updated first so Startatdate matches args.DateTimeValue inside
             // handlers.
+            if (!StartAtDatePicker.Value.HasValue) return;
             _startatdate = (DateTime)StartAtDatePicker.Value;
             // raise event
             DateTimePickerValueChangedEventArgs args = new DateTimePickerValueChangedEventArgs(StartDateValueChangedEvent, this);

@@ -117,8 +117,8 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void OnceRunAtTime_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            // Value is nullable; if the user clears the picker, reading .Value throws
-            // InvalidOperationException.
+            // Value is nullable; a cleared picker keeps the last time.
+            if (!OnceRunAtTime.Value.HasValue) return;
             _timevalue = OnceRunAtTime.Value.Value;
             DateTimePickerValueChangedEventArgs eArgs = new DateTimePickerValueChangedEventArgs(TimeValueChangedEvent, this);
             eArgs.DateTimeValue = _timevalue;
@@ -127,6 +127,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void OnceDatePicker_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!OnceDatePicker.Value.HasValue) return;
             _datevalue = OnceDatePicker.Value.Value;
             DateTimePickerValueChangedEventArgs eArgs = new DateTimePickerValueChangedEventArgs(DateValueChangedEvent, this);
             eArgs.DateTimeValue = _datevalue;

@@ -228,6 +228,8 @@ namespace Cute_Timer.SetupWins.SetupControls
         /// </summary>
         private void weekSelector_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            // A cleared box has no value and keeps the last interval.
+            if (!weekSelector.Value.HasValue) return;
             _weeklyeveryweek = (weekSelector.Value.Value);
             // This runs before EveryWeekValueChanged is raised. Any change it makes to the combo
             // fires StartAfterTimeTypeValueChanged first, so the host sees the type change before
@@ -242,6 +244,7 @@ namespace Cute_Timer.SetupWins.SetupControls
         {
             // Only the time of day matters to the user because the picker shows ShortTime. The
             // full DateTime, including its date part, is still stored and reported.
+            if (!EveryWeekAtTimePicker.Value.HasValue) return;
             _weeklyattime = EveryWeekAtTimePicker.Value.Value;
             DateTimePickerValueChangedEventArgs arg = new DateTimePickerValueChangedEventArgs(EveryWeekAtTimeValueChangedEvent, this);
             arg.DateTimeValue = _weeklyattime;
@@ -274,6 +277,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void StartAtTime_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!StartAtTime.Value.HasValue) return;
             _startattime = (StartAtTime.Value.Value);
             DateTimePickerValueChangedEventArgs arg = new DateTimePickerValueChangedEventArgs(StartTimeValueChangedEvent, this);
             arg.DateTimeValue = _startattime;
@@ -282,6 +286,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void StartAtDatePicker_ValueChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            if (!StartAtDatePicker.Value.HasValue) return;
             _startatdate = StartAtDatePicker.Value.Value;
             DateTimePickerValueChangedEventArgs arg = new DateTimePickerValueChangedEventArgs(StartDateValueChangedEvent, this);
             arg.DateTimeValue = _startatdate;
