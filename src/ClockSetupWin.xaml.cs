@@ -80,8 +80,8 @@ namespace Cute_Timer
             //编辑时钟
             if (clock != null)
             {
-                // In edit mode the caller's instance is edited in place. Handlers such as
-                // comTimeFormat_SelectionChanged write into it before Save is pressed.
+                // In edit mode the caller's instance is edited in place, but only by Save. The
+                // selection handlers leave it alone, so Cancel keeps the clock as it was.
                 _Clock = clock;
 
                 //初始化位置 和 内容对应起来
@@ -332,7 +332,8 @@ namespace Cute_Timer
             {
                 _Clock.timeZoneType = TimeZoneType.UseDefinedTimeOffset;
                 // IntegerUpDown limits the value to -24..24.
-                _Clock.DefinedTimeOffSet = (int)intOffSet.Value;
+                // An emptied box keeps the stored offset.
+                _Clock.DefinedTimeOffSet = intOffSet.Value ?? _Clock.DefinedTimeOffSet;
             }
 
             // The casts assume these check boxes are two-state, so IsChecked is never null.
@@ -408,7 +409,7 @@ namespace Cute_Timer
             {
                 // AddedItems[0] is the newly selected template, and it takes effect on Save.
                 _floatwinstyle = (e.AddedItems[0] as FloatWinStyleDataType);
-                this._Clock.SelectStyle = SelectStyleType.SelectFromTemplate;
+                if (!IsEditMode) this._Clock.SelectStyle = SelectStyleType.SelectFromTemplate;
                
 
             }
@@ -416,7 +417,7 @@ namespace Cute_Timer
 
         private void SelectFromStyle_Checked(object sender, RoutedEventArgs e)
         {
-            if (WindowIsLoaded)
+            if (WindowIsLoaded && !IsEditMode)
             {
                 this._Clock.SelectStyle = SelectStyleType.SelectFromTemplate;
                 
@@ -425,7 +426,7 @@ namespace Cute_Timer
 
         private void SelectFromCustom_Checked(object sender, RoutedEventArgs e)
         {
-            if (WindowIsLoaded)
+            if (WindowIsLoaded && !IsEditMode)
             {
                 this._Clock.SelectStyle = SelectStyleType.SelectFromCustom;
                
@@ -434,7 +435,7 @@ namespace Cute_Timer
 
         private void comTimeFormat_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            this._Clock.TimeFormat = (string)comTimeFormat.SelectedItem;
+            if (!IsEditMode) this._Clock.TimeFormat = (string)comTimeFormat.SelectedItem;
         }
 
         /// <summary>
@@ -458,12 +459,12 @@ namespace Cute_Timer
         }
 
         /// <summary>
-        /// Writes directly into _Clock, so in edit mode the caller's clock changes before Save is
-        /// pressed.
+        /// Writes into _Clock only for a new clock. In edit mode Save takes the zone, so the
+        /// caller's clock does not change before Save is pressed.
         /// </summary>
         private void comboUTCTimeZone_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            _Clock.DefinedTimeZone = (TimeZoneInfo)comboUTCTimeZone.SelectedItem;
+            if (!IsEditMode) _Clock.DefinedTimeZone = (TimeZoneInfo)comboUTCTimeZone.SelectedItem;
             
         }
     }

@@ -70,11 +70,13 @@ namespace Cute_Timer
         }
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {//左键拖动
+            // DragMove returns when the button is released and swallows that release, so the
+            // position the drag ended at is reported here.
             this.DragMove();
+            UpdatePosition();
         }
         private void Window_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {//更新窗口位置
-            // Raised after DragMove returns, so the owner reads the position the drag ended at.
             UpdatePosition();
         }
 

@@ -406,8 +406,10 @@ namespace Cute_Timer
         /// <param name="e"></param>
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // DragMove moves the window with the mouse while the left button is held.
+            // DragMove moves the window with the mouse while the left button is held. It returns
+            // on release and swallows that release, so the new position is reported here.
             this.DragMove();
+            UpdatePosition();
         }
 
         /// <summary>
@@ -466,8 +468,8 @@ namespace Cute_Timer
 
         private void Window_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            // The position is reported when the left button is released, after a drag has
-            // finished.
+            // A release that reaches this window is reported as well; one that ends a drag is
+            // reported after DragMove instead.
             UpdatePosition();
         }
 

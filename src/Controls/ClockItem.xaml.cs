@@ -1782,11 +1782,13 @@ namespace Cute_Timer.Controls
 
         /// <summary>
         /// Marks the floating window closed before announcing the deletion, so it is not left open
-        /// after the panel goes. fw_DeleteClick raises the same event without this step.
+        /// after the panel goes. fw_DeleteClick raises the same event without this step. Both stop
+        /// the timer, so a deleted clock no longer ticks.
         /// </summary>
         private void btDelete_Click(object sender, RoutedEventArgs e)
         {
             this.CloseFloatWin = true;
+            timer.Stop();
             DeleteClocksEventArgs args = new DeleteClocksEventArgs(TimerDeletedEvent, this);
 
             args.ClockName = this._name;
@@ -1855,6 +1857,7 @@ namespace Cute_Timer.Controls
 
         void fw_DeleteClick()
         {
+            timer.Stop();
             DeleteClocksEventArgs args = new DeleteClocksEventArgs(TimerDeletedEvent, this);
 
             args.ClockName = this._name;
@@ -1932,12 +1935,12 @@ namespace Cute_Timer.Controls
         }
 
         /// <summary>
-        /// Only clears the flag. The fsw reference is kept until the next full-screen click
-        /// replaces it.
+        /// Only clears the flag, and only when the window closed is the one fsw still holds, so an
+        /// older window closing does not stop updates to a newer one.
         /// </summary>
         void fsw_Closed(object sender, EventArgs ee)
         {
-            FullScreenWinIsOpen = false;
+            if (sender == fsw) FullScreenWinIsOpen = false;
         }
 
 

@@ -116,6 +116,8 @@ namespace Cute_Timer.Controls
                         {
                             ClockItem item = (ClockItem)ContentList.SelectedItem;
                             item.CloseFloatWin = true;
+                            // Stops the clock's timer, so the removed clock no longer ticks.
+                            item.btStop.RaiseEvent(new RoutedEventArgs(ButtonBase.ClickEvent));
                             App.Clocks.Remove(item);
                             break;
                         }                    
@@ -446,11 +448,19 @@ namespace Cute_Timer.Controls
                     case ClockType.Sticker:
                         {
                             StickerItem itm = (StickerItem)ContentList.SelectedItem;
+                            // The copy gets its own rich-text file, so deleting or editing one
+                            // sticker leaves the other's content in place.
+                            string copyFileName = System.DateTime.Now.ToString("yyMMddHHmmssfffffff");
+                            string dataFolder = AppDomain.CurrentDomain.BaseDirectory + @"DATA\";
+                            if (System.IO.File.Exists(dataFolder + itm.FileName + ".xaml"))
+                            {
+                                System.IO.File.Copy(dataFolder + itm.FileName + ".xaml", dataFolder + copyFileName + ".xaml");
+                            }
                             StickerItem StickerCopyItem = new StickerItem()
                             {
                                 _Name = itm.Name + System.DateTime.Now.ToString("yyyyMMddHHmmss"),
                                 DisplayText = itm.DisplayText,                            
-                                FileName = itm.FileName,
+                                FileName = copyFileName,
                                                                        
                                 BackgroundColor = itm.BackgroundColor,                           
                                 StyleName = itm.StyleName,                                
@@ -824,13 +834,11 @@ namespace Cute_Timer.Controls
                         {
                             if (ContentList.SelectedIndex != 0)
                             {
-                                // The list's SelectedIndex is used as a position in
-                                // App.AlarmClocks, so this only moves the right item while the
-                                // list shows the whole collection in the same order. After a
-                                // search narrows the list, the positions no longer line up.
+                                // The selected item is looked up in App.AlarmClocks, so the
+                                // right item moves even after a search has narrowed the list.
                                 for (int i = 0; i < App.AlarmClocks.Count; i++)
                                 {
-                                    if (i == ContentList.SelectedIndex)
+                                    if (App.AlarmClocks[i] == ContentList.SelectedItem)
                                     {
                                         AlarmClockItem itm = App.AlarmClocks[i];
                                         App.AlarmClocks.Remove(itm);
@@ -852,13 +860,13 @@ namespace Cute_Timer.Controls
                         }
                     case ClockType.CountdownTimer:
                         {
-                            // The same rule applies to countdowns: the selected index must be a
-                            // position in App.CountdownClocks, and index 0 cannot move up.
+                            // The same rule applies to countdowns: the selected item is looked
+                            // up in App.CountdownClocks, and the top row cannot move up.
                             if (ContentList.SelectedIndex != 0)
                             {
                                 for (int i = 0; i < App.CountdownClocks.Count; i++)
                                 {
-                                    if (i == ContentList.SelectedIndex)
+                                    if (App.CountdownClocks[i] == ContentList.SelectedItem)
                                     {
                                         CountdownClockItem itm = App.CountdownClocks[i];
                                         App.CountdownClocks.Remove(itm);
@@ -872,13 +880,13 @@ namespace Cute_Timer.Controls
                         }
                     case ClockType.Stopwatch:
                         {
-                            // The same rule applies to stopwatches: the selected index is a
-                            // position in App.Stopwatches, and the top item stays put.
+                            // The same rule applies to stopwatches: the selected item is looked
+                            // up in App.Stopwatches, and the top item stays put.
                             if (ContentList.SelectedIndex != 0)
                             {
                                 for (int i = 0; i < App.Stopwatches.Count; i++)
                                 {
-                                    if (i == ContentList.SelectedIndex)
+                                    if (App.Stopwatches[i] == ContentList.SelectedItem)
                                     {
                                         StopwatchItem itm = App.Stopwatches[i];
                                         App.Stopwatches.Remove(itm);
@@ -892,13 +900,13 @@ namespace Cute_Timer.Controls
                         }
                     case ClockType.Sticker:
                         {
-                            // The same rule applies to stickers: the selected index is a position
+                            // The same rule applies to stickers: the selected item is looked up
                             // in App.Stickers.
                             if (ContentList.SelectedIndex != 0)
                             {
                                 for (int i = 0; i < App.Stickers.Count; i++)
                                 {
-                                    if (i == ContentList.SelectedIndex)
+                                    if (App.Stickers[i] == ContentList.SelectedItem)
                                     {
                                         StickerItem itm = App.Stickers[i];
                                         App.Stickers.Remove(itm);
@@ -912,13 +920,13 @@ namespace Cute_Timer.Controls
                         }
                     case ClockType.Reminder:
                         {
-                            // The same rule applies to reminders: the selected index is a position
+                            // The same rule applies to reminders: the selected item is looked up
                             // in App.Reminders.
                             if (ContentList.SelectedIndex != 0)
                             {
                                 for (int i = 0; i < App.Reminders.Count; i++)
                                 {
-                                    if (i == ContentList.SelectedIndex)
+                                    if (App.Reminders[i] == ContentList.SelectedItem)
                                     {
                                         ReminderItem itm = App.Reminders[i];
                                         App.Reminders.Remove(itm);
@@ -932,13 +940,13 @@ namespace Cute_Timer.Controls
                         }
                     case ClockType.Clock:
                         {
-                            // The same rule applies to world clocks: the selected index is a
-                            // position in App.Clocks.
+                            // The same rule applies to world clocks: the selected item is looked
+                            // up in App.Clocks.
                             if (ContentList.SelectedIndex != 0)
                             {
                                 for (int i = 0; i < App.Clocks.Count; i++)
                                 {
-                                    if (i == ContentList.SelectedIndex)
+                                    if (App.Clocks[i] == ContentList.SelectedItem)
                                     {
                                         ClockItem itm = App.Clocks[i];
                                         App.Clocks.Remove(itm);
@@ -965,11 +973,11 @@ namespace Cute_Timer.Controls
                 {
                     case ClockType.Alarm:
                         {
-                            // As with moving up, the selected index is read as a position in the
-                            // full App.AlarmClocks collection.
+                            // As with moving up, the selected item is looked up in the full
+                            // App.AlarmClocks collection.
                             for (int i = 0; i < App.AlarmClocks.Count; i++)
                             {
-                                if (i == ContentList.SelectedIndex)
+                                if (App.AlarmClocks[i] == ContentList.SelectedItem)
                                 {
                                     AlarmClockItem itm = App.AlarmClocks[i];
                                     App.AlarmClocks.Remove(itm);
@@ -985,10 +993,10 @@ namespace Cute_Timer.Controls
                         }
                     case ClockType.CountdownTimer:
                         {
-                            // The selected index is treated as a position in App.CountdownClocks.
+                            // The selected item is looked up in App.CountdownClocks.
                             for (int i = 0; i < App.CountdownClocks.Count; i++)
                             {
-                                if (i == ContentList.SelectedIndex)
+                                if (App.CountdownClocks[i] == ContentList.SelectedItem)
                                 {
                                     CountdownClockItem itm = App.CountdownClocks[i];
                                     App.CountdownClocks.Remove(itm);
@@ -1001,10 +1009,10 @@ namespace Cute_Timer.Controls
                         }
                     case ClockType.Stopwatch:
                         {
-                            // The selected index is treated as a position in App.Stopwatches.
+                            // The selected item is looked up in App.Stopwatches.
                             for (int i = 0; i < App.Stopwatches.Count; i++)
                             {
-                                if (i == ContentList.SelectedIndex)
+                                if (App.Stopwatches[i] == ContentList.SelectedItem)
                                 {
                                     StopwatchItem itm = App.Stopwatches[i];
                                     App.Stopwatches.Remove(itm);
@@ -1017,10 +1025,10 @@ namespace Cute_Timer.Controls
                         }
                     case ClockType.Sticker:
                         {
-                            // The selected index is treated as a position in App.Stickers.
+                            // The selected item is looked up in App.Stickers.
                             for (int i = 0; i < App.Stickers.Count; i++)
                             {
-                                if (i == ContentList.SelectedIndex)
+                                if (App.Stickers[i] == ContentList.SelectedItem)
                                 {
                                     StickerItem itm = App.Stickers[i];
                                     App.Stickers.Remove(itm);
@@ -1033,10 +1041,10 @@ namespace Cute_Timer.Controls
                         }
                     case ClockType.Reminder:
                         {
-                            // The selected index is treated as a position in App.Reminders.
+                            // The selected item is looked up in App.Reminders.
                             for (int i = 0; i < App.Reminders.Count; i++)
                             {
-                                if (i == ContentList.SelectedIndex)
+                                if (App.Reminders[i] == ContentList.SelectedItem)
                                 {
                                     ReminderItem itm = App.Reminders[i];
                                     App.Reminders.Remove(itm);
@@ -1049,10 +1057,10 @@ namespace Cute_Timer.Controls
                         }
                     case ClockType.Clock:
                         {
-                            // The selected index is treated as a position in App.Clocks.
+                            // The selected item is looked up in App.Clocks.
                             for (int i = 0; i < App.Clocks.Count; i++)
                             {
-                                if (i == ContentList.SelectedIndex)
+                                if (App.Clocks[i] == ContentList.SelectedItem)
                                 {
                                     ClockItem itm = App.Clocks[i];
                                     App.Clocks.Remove(itm);
@@ -1422,8 +1430,8 @@ namespace Cute_Timer.Controls
         /// <summary>
         /// The list is cleared and refilled with matching items in collection order. The match is a
         /// case-insensitive substring test: on ClockName for most types and on DisplayText for
-        /// stickers. A filtered list no longer lines up with the collection positions used for
-        /// reordering.
+        /// stickers. Reordering looks the selected item up in the collection, so it also works on a
+        /// filtered list.
         /// </summary>
         private void SearchClocks(string strToSearch)
         {
