@@ -24,10 +24,13 @@ namespace Cute_Timer
         AlarmClockItem _alarmClock = new AlarmClockItem();
         bool IsEditMode;
         FloatWinStyleDataType _floatwinstyle;
+        // The sound source chosen in this dialog; it is written to the alarm only on Save.
+        bool _soundFromHardDrive;
+        string _soundFile;
 
         /// <summary>
         /// Null opens the dialog for a new alarm. An existing item opens edit mode and is changed
-        /// in place.
+        /// in place on Save.
         /// </summary>
         public AlarmSetupWin(AlarmClockItem _AlarmClock)
         {
@@ -93,6 +96,8 @@ namespace Cute_Timer
                 if (_alarmClock.AlarmSoundFromHardDrive)
                 {
                     comboAlarm.Text = "";
+                    _soundFromHardDrive = true;
+                    _soundFile = _alarmClock.AlarmSoundFile;
                 }
                 else
                 {
@@ -147,8 +152,8 @@ namespace Cute_Timer
             this.Close();
         }
         /// <summary>
-        /// Marks the sound as file-based and clears the box even when the dialog is cancelled.
-        /// Cancelling leaves any earlier AlarmSoundFile unchanged.
+        /// A chosen file marks the sound as file-based and clears the box. Cancelling leaves the
+        /// earlier choice unchanged.
         /// </summary>
         private void btAlarmFolderOpen_Click(object sender, RoutedEventArgs e)
         {
@@ -159,10 +164,10 @@ namespace Cute_Timer
 
             if (result == true)
             {
-                _alarmClock.AlarmSoundFile = dlg.FileName;
+                _soundFile = dlg.FileName;
+                _soundFromHardDrive = true;
+                comboAlarm.Text = ""; 
             }
-            _alarmClock.AlarmSoundFromHardDrive = true;
-            comboAlarm.Text = ""; 
         }
         /// <summary>
         /// Plays from the source the flag selects: the combo text for built-in sounds, or the
@@ -170,7 +175,7 @@ namespace Cute_Timer
         /// </summary>
         private void btAlarmTrialPlay_Click(object sender, RoutedEventArgs e)
         {
-            if (_alarmClock.AlarmSoundFromHardDrive == false)
+            if (_soundFromHardDrive == false)
             {
                 if (!string.IsNullOrEmpty(comboAlarm.Text))
                 {
@@ -179,9 +184,9 @@ namespace Cute_Timer
             }
             else
             {
-                if (!string.IsNullOrEmpty(_alarmClock.AlarmSoundFile))
+                if (!string.IsNullOrEmpty(_soundFile))
                 {
-                    MediaPlay.SoundPlayFromHardDrive(_alarmClock.AlarmSoundFile);
+                    MediaPlay.SoundPlayFromHardDrive(_soundFile);
                 }
             }
         }
@@ -190,7 +195,7 @@ namespace Cute_Timer
         /// </summary>
         private void btAlarmStop_Click(object sender, RoutedEventArgs e)
         {
-            if (_alarmClock.AlarmSoundFromHardDrive == false)
+            if (_soundFromHardDrive == false)
             {
                 MediaPlay.StopSound();
             }
@@ -200,12 +205,12 @@ namespace Cute_Timer
             }
         }
         /// <summary>
-        /// Touching the combo switches back to built-in sounds. On Save the combo text then
-        /// overwrites the stored path.
+        /// Touching the combo switches back to built-in sounds. On Save a sound name in the combo
+        /// then replaces the stored path.
         /// </summary>
         private void comAlarmSound_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            _alarmClock.AlarmSoundFromHardDrive = false; 
+            _soundFromHardDrive = false; 
         }
         private void btSave_Click(object sender, RoutedEventArgs e)
         {
@@ -217,7 +222,7 @@ namespace Cute_Timer
             }
 
             _alarmClock.ClockName = this.txtID.Text;
-            _alarmClock.dAlarm = (DateTime)TimePicker.Value;
+            _alarmClock.dAlarm = TimePicker.Value ?? _alarmClock.dAlarm;
 
             // The template branch uses the last style chosen in the list, not the colour pickers.
             if (SelectFromStyle.IsChecked == true)
@@ -236,10 +241,19 @@ namespace Cute_Timer
             }
             
             // A file-based sound keeps the path chosen in the file dialog rather than the cleared
-            // combo text.
-            if (_alarmClock.AlarmSoundFromHardDrive == false)
+            // combo text, also when the combo was touched but no sound name was picked.
+            if (string.IsNullOrEmpty(comboAlarm.Text) && _soundFile != null)
+            {
+                _soundFromHardDrive = true;
+            }
+            _alarmClock.AlarmSoundFromHardDrive = _soundFromHardDrive;
+            if (_soundFromHardDrive == false)
             {
                 _alarmClock.AlarmSoundFile = (string)comboAlarm.Text;
+            }
+            else
+            {
+                _alarmClock.AlarmSoundFile = _soundFile;
             }
 
             //Save
@@ -281,17 +295,17 @@ namespace Cute_Timer
         private void StyleList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             _floatwinstyle = e.AddedItems[0] as FloatWinStyleDataType;
-            _alarmClock.SelectStyle = SelectStyleType.SelectFromTemplate;
+            if (!IsEditMode) _alarmClock.SelectStyle = SelectStyleType.SelectFromTemplate;
         }
 
         private void SelectFromStyle_Checked(object sender, RoutedEventArgs e)
         {
-            _alarmClock.SelectStyle = SelectStyleType.SelectFromTemplate;
+            if (!IsEditMode) _alarmClock.SelectStyle = SelectStyleType.SelectFromTemplate;
         }
 
         private void SelectFromCustom_Checked(object sender, RoutedEventArgs e)
         {
-            _alarmClock.SelectStyle = SelectStyleType.SelectFromCustom;
+            if (!IsEditMode) _alarmClock.SelectStyle = SelectStyleType.SelectFromCustom;
         }
     }
       

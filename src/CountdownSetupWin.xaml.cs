@@ -25,11 +25,14 @@ namespace Cute_Timer
         public event Action CountdownClockSetupSaved;
         /// <summary>
         /// Starts as a fresh item for the add case. In edit mode it is replaced by the caller's
-        /// instance, so edits change that object directly, even before Save.
+        /// instance, so Save changes that object directly.
         /// </summary>
         CountdownClockItem _countdownClock = new CountdownClockItem();
         bool IsEditMode;
         FloatWinStyleDataType _floatwinstyle;
+        // The alarm source chosen in this dialog; it is written to the clock only on Save.
+        bool _soundFromHardDrive;
+        string _soundFile;
         /// <summary>
         /// Pass null to create a new countdown, or an existing item to edit it.
         /// </summary>
@@ -107,6 +110,8 @@ namespace Cute_Timer
                 if (_countdownClock.AlarmSoundFromHardDrive)
                 {
                     this.comboAlarm.Text = "";
+                    this._soundFromHardDrive = true;
+                    this._soundFile = _countdownClock.AlarmSoundFile;
                 }
                 else
                 {
@@ -194,36 +199,35 @@ namespace Cute_Timer
             OpenFileDialog fDialog = new OpenFileDialog();
             fDialog.DefaultExt = ".mp3";
             fDialog.Filter = "Audio Files (*.mp3, *.wma, *.wav) |*.MP3;*.WMA;*.WAV";
-            // The flag and the cleared text apply even if the dialog is cancelled. In that case
-            // the previous AlarmSoundFile is kept and treated as a disk file.
+            // A cancelled dialog leaves the earlier choice unchanged.
             if ((bool)fDialog.ShowDialog() == true)
             {
-                this._countdownClock.AlarmSoundFile = fDialog.FileName;
+                this._soundFile = fDialog.FileName;
+                this._soundFromHardDrive = true;
+                this.comboAlarm.Text = "";
             }
-            this._countdownClock.AlarmSoundFromHardDrive = true;
-            this.comboAlarm.Text = "";
         }
 
         private void btAlarmTrialPlay_Click(object sender, RoutedEventArgs e)
         {
             // Built-in sounds are played by the name shown in the combo. Disk sounds are played
             // from the stored path.
-            if (!_countdownClock.AlarmSoundFromHardDrive)
+            if (!_soundFromHardDrive)
             {
                 if (!string.IsNullOrEmpty(this.comboAlarm.Text))
                 {
                     MediaPlay.SoundPlay(this.comboAlarm.Text);
                 }
             }
-            else if (!string.IsNullOrEmpty(_countdownClock.AlarmSoundFile))
+            else if (!string.IsNullOrEmpty(_soundFile))
             {
-                MediaPlay.SoundPlayFromHardDrive(this._countdownClock.AlarmSoundFile);
+                MediaPlay.SoundPlayFromHardDrive(this._soundFile);
             }
         }
 
         private void btAlarmStop_Click(object sender, RoutedEventArgs e)
         {
-            if (!_countdownClock.AlarmSoundFromHardDrive)
+            if (!_soundFromHardDrive)
             {
                 MediaPlay.StopSound();
             }
@@ -234,12 +238,12 @@ namespace Cute_Timer
         }
 
         /// <summary>
-        /// Clicking the combo switches the alarm back to a built-in sound, so Save takes the combo
-        /// text as the file.
+        /// Clicking the combo switches the alarm back to a built-in sound, so Save takes a sound
+        /// name in the combo as the file.
         /// </summary>
         private void comAlarmSound_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            this._countdownClock.AlarmSoundFromHardDrive = false;
+            this._soundFromHardDrive = false;
         }
 
         private void btSave_Click(object sender, RoutedEventArgs e)
@@ -252,11 +256,10 @@ namespace Cute_Timer
             }
 
             this._countdownClock.ClockName = this.txtID.Text;
-            // The casts assume each picker holds a value. A cleared IntegerUpDown has a null Value
-            // and would throw here.
-            this._countdownClock.Hours = (int)this.HourPicker.Value;
-            this._countdownClock.Minutes = (int)this.MinutePicker.Value;
-            this._countdownClock.Seconds = (int)this.SecondPicker.Value;
+            // A cleared IntegerUpDown has a null Value, which counts as 0.
+            this._countdownClock.Hours = this.HourPicker.Value ?? 0;
+            this._countdownClock.Minutes = this.MinutePicker.Value ?? 0;
+            this._countdownClock.Seconds = this.SecondPicker.Value ?? 0;
 
             this._countdownClock.SavedHours = this._countdownClock.Hours;
             this._countdownClock.SavedMinutes = this._countdownClock.Minutes;
@@ -290,9 +293,19 @@ namespace Cute_Timer
                 this._countdownClock.OnZero = OnZeroAction.StopTimer;
             }
 
-            if (!_countdownClock.AlarmSoundFromHardDrive)
+            // A click on the combo that picks no sound name keeps the disk file.
+            if (string.IsNullOrEmpty(comboAlarm.Text) && _soundFile != null)
+            {
+                this._soundFromHardDrive = true;
+            }
+            this._countdownClock.AlarmSoundFromHardDrive = _soundFromHardDrive;
+            if (!_soundFromHardDrive)
             {
                 this._countdownClock.AlarmSoundFile = comboAlarm.Text;
+            }
+            else
+            {
+                this._countdownClock.AlarmSoundFile = _soundFile;
             }
 
             if (IsEditMode)
@@ -326,12 +339,12 @@ namespace Cute_Timer
 
         private void SelectFromStyle_Checked(object sender, RoutedEventArgs e)
         {
-            this._countdownClock.SelectStyle = SelectStyleType.SelectFromTemplate;
+            if (!IsEditMode) this._countdownClock.SelectStyle = SelectStyleType.SelectFromTemplate;
         }
 
         private void SelectFromCustom_Checked(object sender, RoutedEventArgs e)
         {
-            this._countdownClock.SelectStyle = SelectStyleType.SelectFromCustom;
+            if (!IsEditMode) this._countdownClock.SelectStyle = SelectStyleType.SelectFromCustom;
         }
 
         private void StyleList_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -339,7 +352,7 @@ namespace Cute_Timer
             // This assumes a single selection was added. A change that only removes the selection
             // would leave AddedItems empty.
             _floatwinstyle = e.AddedItems[0] as FloatWinStyleDataType;
-            this._countdownClock.SelectStyle = SelectStyleType.SelectFromTemplate;
+            if (!IsEditMode) this._countdownClock.SelectStyle = SelectStyleType.SelectFromTemplate;
         }
     }
 }

@@ -26,8 +26,8 @@ namespace Cute_Timer
 
         public StopwatchSetupWin(StopwatchItem _Stopwatch)
         {
-            // Replaced by the passed-in stopwatch when editing; in edit mode the dialog changes
-            // that instance directly.
+            // Replaced by the passed-in stopwatch when editing; in edit mode Save changes that
+            // instance directly.
             _stopwatch = new StopwatchItem();
             InitializeComponent();
             this.imgStopwatch.Source = LoadImage._load(Properties.Resources.stopwatch.ToString());
@@ -141,7 +141,7 @@ namespace Cute_Timer
             // Assumes one item was added; a selection cleared to nothing would make AddedItems
             // empty and this index would throw.
             this._floatwinstyle = e.AddedItems[0] as FloatWinStyleDataType;
-            this._stopwatch.SelectStyle = SelectStyleType.SelectFromTemplate;
+            if (!IsEditMode) this._stopwatch.SelectStyle = SelectStyleType.SelectFromTemplate;
         }
 
         private void btSave_Click(object sender, RoutedEventArgs e)
@@ -208,12 +208,12 @@ namespace Cute_Timer
 
         private void SelectFromStyle_Checked(object sender, RoutedEventArgs e)
         {
-            this._stopwatch.SelectStyle = SelectStyleType.SelectFromTemplate;
+            if (!IsEditMode) this._stopwatch.SelectStyle = SelectStyleType.SelectFromTemplate;
         }
 
         private void SelectFromCustom_Checked(object sender, RoutedEventArgs e)
         {
-            this._stopwatch.SelectStyle = SelectStyleType.SelectFromCustom;
+            if (!IsEditMode) this._stopwatch.SelectStyle = SelectStyleType.SelectFromCustom;
         }
     }
 }

@@ -986,7 +986,11 @@ namespace Cute_Timer.Controls
         #region "Private Private"
         private void fsw_Closed(object sender, EventArgs e)
         {
-            FullScreenWinIsOpen = false;
+            // An older full-screen window closing leaves the flag to the newest one.
+            if (sender == fsw)
+            {
+                FullScreenWinIsOpen = false;
+            }
         }
 
         /// <summary>

@@ -601,11 +601,16 @@ namespace Cute_Timer.Controls
                 {
                     if (countdownclock._name == _name)
                     {
-                        // After a save, a running or paused countdown restarts from the new time.
-                        // An idle one just keeps the new values, and a zero time is never started.
+                        // After a save, a running countdown restarts from the new time, and a paused
+                        // one loads it but stays paused until Continue. An idle one just keeps the
+                        // new values, and a zero time is never started.
                         if (_timeStartPause != TimeStartPause.Idle && !(Hours == 0 && Minutes == 0 && Seconds == 0))
                         {
                             IniCountDown();
+                            if (_timeStartPause == TimeStartPause.Pause)
+                            {
+                                timer.Stop();
+                            }
                         }
                         break;
                     }
@@ -753,6 +758,7 @@ namespace Cute_Timer.Controls
                 fw.ProgressMax = TotalSeconds;
                 fw.ProgressVisible = true;
                 fw.RedAlarmVisible = false;
+                fw.StartPause = TimeStartPause.Pause;
             }
         }
 
@@ -769,7 +775,9 @@ namespace Cute_Timer.Controls
             fsw.ShowTimeCaption = false;
             fsw.FullScreenClockName = ClockName;
             fsw.ClockNameFontFamily = Fontfamily;
-            fsw.Closed += (s, ee) => { FullScreenWinIsOpen = false; };
+            // Only the newest window's closing clears the flag, so an older one closing does not
+            // stop the updates.
+            fsw.Closed += (s, ee) => { if (s == fsw) FullScreenWinIsOpen = false; };
             fsw.DisplayAlarm = false;
             fsw.BgColor = PanelColor;
             fsw.FontColor = FontColor;

@@ -356,6 +356,7 @@ namespace Cute_Timer.Controls
             {
                 // Deleting from the float window raises the same bubbling event as the context
                 // menu. It carries _name so the host can tell which clock to remove.
+                this.timer.Stop();
                 DeleteClocksEventArgs args = new DeleteClocksEventArgs(StopwatchItem.TimerDeletedEvent, this);
                 args.ClockName = this._name;
                 this.RaiseEvent(args);
@@ -503,18 +504,22 @@ namespace Cute_Timer.Controls
 
             fsw.Closed += new EventHandler((s, ee) =>
             {
-                this.FullScreenWinIsOpen = false;
+                // An older window closing leaves the flag to the newest one.
+                if (s == fsw)
+                    this.FullScreenWinIsOpen = false;
             });
 
             fsw.DisplayAlarm = false;
             fsw.BgColor = this.PanelColor;
             fsw.FontColor = this.FontColor;
-            // The caption is seeded with the configured start time. If the stopwatch is running,
-            // the next tick replaces it with the live value.
-            _timecaptiondatatype.T4 = StartHours.ToString();
-            _timecaptiondatatype.T5 = StartMinutes.ToString("00");
-            _timecaptiondatatype.T6 = StartSeconds.ToString("00");
-            _timecaptiondatatype.T7 = "00";
+            // The caption is seeded with the shown value: the kept elapsed time after a pause or
+            // Stop, else the configured start time. If the stopwatch is running, the next tick
+            // replaces it with the live value.
+            TimeSpan span = string.IsNullOrEmpty(this.SavedStopwatch) ? new TimeSpan(StartHours, StartMinutes, StartSeconds) : this.GetSavedStopwatch();
+            _timecaptiondatatype.T4 = (span.Days * 24 + span.Hours).ToString();
+            _timecaptiondatatype.T5 = span.Minutes.ToString("00");
+            _timecaptiondatatype.T6 = span.Seconds.ToString("00");
+            _timecaptiondatatype.T7 = (span.Milliseconds / 10).ToString("00");
             fsw.TimeDataType = _timecaptiondatatype;
             fsw.AlarmClockText = string.Empty;
             fsw.Topmost = true;
@@ -601,9 +606,10 @@ namespace Cute_Timer.Controls
 
         private void btDelete_Click(object sender, RoutedEventArgs e)
         {
-            // Closes the float window before the delete request bubbles up, so it does not stay
-            // open after its panel is gone.
+            // Closes the float window and stops the refresh timer before the delete request
+            // bubbles up, so neither stays active after its panel is gone.
             this.CloseFloatWin = true;
+            this.timer.Stop();
             DeleteClocksEventArgs args = new DeleteClocksEventArgs(StopwatchItem.TimerDeletedEvent, this);
             args.ClockName = this._name;
             this.RaiseEvent(args);
