@@ -198,9 +198,10 @@ namespace Cute_Timer {
         }
 
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
-            // DragMove holds the mouse until release. Window_MouseLeftButtonUp then reports the
-            // new position.
+            // DragMove holds the mouse until release and swallows that release, so the new
+            // position is reported here.
             DragMove();              
+            UpdatePosition();
         }
 
         private void sOpacity_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e) {

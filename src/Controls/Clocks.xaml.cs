@@ -91,6 +91,8 @@ namespace Cute_Timer.Controls
                         {
                             StopwatchItem item = (StopwatchItem)ContentList.SelectedItem;
                             item.CloseFloatWin = true;
+                            // Stops the stopwatch's timer, so the removed stopwatch no longer ticks.
+                            item.btStop.RaiseEvent(new RoutedEventArgs(ButtonBase.ClickEvent));
                             App.Stopwatches.Remove(item);                           
                             break;
                         }
