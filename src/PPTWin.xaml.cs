@@ -525,6 +525,11 @@ namespace Cute_Timer
             // first tick.
             if (TotalSeconds != 0)
             {
+                // The menu shows Pause again, as Start_Click does, so the countdown can be paused.
+                ContextMenu cm = (ContextMenu)this.FindResource("cmButton");
+                ((MenuItem)cm.Items[0]).Visibility = Visibility.Collapsed;
+                ((MenuItem)cm.Items[1]).Visibility = Visibility.Visible;
+
                 timer.IsEnabled = true;
                 timer.Start();
             }

@@ -6,8 +6,8 @@ using System.IO;
 namespace Cute_Timer
 {
     /// <summary>
-    /// All three methods work on DATA\&lt;name&gt;.xaml under the application base directory and
-    /// swallow every exception, so callers get no signal when a file is missing or unreadable.
+    /// All three methods work on DATA\&lt;name&gt;.xaml under the application base directory.
+    /// Load and delete swallow every exception; a failed save is shown in a message box.
     /// </summary>
     public class RichTextBoxIO
     {
@@ -24,10 +24,10 @@ namespace Cute_Timer
                 TextRange textRange = new TextRange(contentstart,contentend);
                 // FileMode.Open throws when the file is absent; the catch then leaves the range
                 // unchanged.
-                FileStream fileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + @"DATA\" + FileName + ".xaml", FileMode.Open);
-                textRange.Load(fileStream, DataFormats.XamlPackage);
-                // Close is skipped if Load throws, so the stream stays open until it is finalized.
-                fileStream.Close();
+                using (FileStream fileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + @"DATA\" + FileName + ".xaml", FileMode.Open))
+                {
+                    textRange.Load(fileStream, DataFormats.XamlPackage);
+                }
             }
             catch
             { 
@@ -45,15 +45,16 @@ namespace Cute_Timer
             try
             {
                 TextRange textRange = new TextRange(contentstart, contentend);
-                // FileMode.Create truncates an existing file; the DATA folder is made first.
+                // The content is saved to memory first, so a failing Save leaves an existing file
+                // as it was; the DATA folder is made before the file is written.
+                MemoryStream memoryStream = new MemoryStream();
+                textRange.Save(memoryStream, DataFormats.XamlPackage);
                 Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "DATA");
-                FileStream fileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + @"DATA\" + FileName + ".xaml", FileMode.Create);
-                textRange.Save(fileStream, DataFormats.XamlPackage);
-                fileStream.Close();
+                File.WriteAllBytes(AppDomain.CurrentDomain.BaseDirectory + @"DATA\" + FileName + ".xaml", memoryStream.ToArray());
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.ToString());
             }
         }
         /// <summary>

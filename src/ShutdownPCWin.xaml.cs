@@ -109,10 +109,13 @@ namespace Cute_Timer {
         }
 
         /// <summary>
-        /// Each call builds a new DispatcherTimer and takes the time properties as the new starting
-        /// length.
+        /// Each call stops any earlier timer, builds a new DispatcherTimer and takes the time
+        /// properties as the new starting length.
         /// </summary>
         public void StartShutdownTimer() {
+            if (timer != null) {
+                StopTimer();
+            }
             iniTimer();
             timer = new DispatcherTimer();
             timer.Interval = TimeSpan.FromMilliseconds(1000);

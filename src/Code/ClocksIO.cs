@@ -235,11 +235,12 @@ namespace Cute_Timer.Code
 
         static void SerializeSave(string clocktype)
         {
+            Stream stream = null;
             try
             {
                 BinaryFormatter bf = new BinaryFormatter();
                 Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "ClocksData");
-                Stream stream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "ClocksData/" + clocktype, FileMode.OpenOrCreate,
+                stream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "ClocksData/" + clocktype, FileMode.OpenOrCreate,
                 FileAccess.Write, FileShare.Write);
                 switch (clocktype)
                 {
@@ -268,9 +269,18 @@ namespace Cute_Timer.Code
                         bf.Serialize(stream, AllClocks.Clocks);
                         break;
                 }
-                stream.Close();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                System.Windows.MessageBox.Show(ex.ToString());
+            }
+            finally
+            {
+                if (stream != null)
+                {
+                    stream.Close();
+                }
+            }
         }
 
         public static void GetClocks()

@@ -42,8 +42,9 @@ namespace Cute_Timer.Code
                 // An absolute Uri is required, so a relative path that passed File.Exists throws
                 // here.
                 Uri uri = new Uri(soundFile, UriKind.Absolute);
-                // The previous MediaPlayer is dropped without being stopped, so an earlier sound
-                // may keep playing.
+                // The previous MediaPlayer is stopped first, so StopSoundFromHardDrive can always
+                // stop what is playing.
+                StopSoundFromHardDrive();
                 mPlayer = new MediaPlayer();
                 mPlayer.Open(uri);
                 mPlayer.Play();

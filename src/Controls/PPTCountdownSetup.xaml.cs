@@ -100,15 +100,14 @@ namespace Cute_Timer.Controls
             dialog.DefaultExt = clsResources.AudiosExt;
             dialog.Filter = clsResources.AduioFilter;
             bool? result = dialog.ShowDialog();
+            // A cancelled dialog leaves the previous sound choice as it was.
             if (result == true)
             {
                 _alarmsoundfile = dialog.FileName;
+                _alarmsoundfromharddrive = true;
+                // Clearing the text hides the built-in sound name while a disk file is chosen.
+                comboAlarm.Text = "";
             }
-            // The disk source is selected even when the dialog is cancelled. In that case the
-            // previous path, or an empty string, stays in use.
-            _alarmsoundfromharddrive = true;
-            // Clearing the text hides the built-in sound name while a disk file is chosen.
-            comboAlarm.Text = "";
         }
 
         private void btAlarmTrialPlay_Click(object sender, RoutedEventArgs e)
@@ -316,13 +315,12 @@ namespace Cute_Timer.Controls
                     _floatwinstyle.Fontcolor = new SolidColorBrush(ColorConverters.S2M(PowerPointCountdown.FontColor));
                     _floatwinstyle.PanelColor = new SolidColorBrush(ColorConverters.S2M(PowerPointCountdown.PanelColor));
                     _floatwinstyle.SelectType = SelectStyleType.SelectFromTemplate;
-                    // The style object rebuilt from the saved settings is assigned first. The two
-                    // index changes that follow then replace it with a template entry, and
-                    // e.AddedItems[0] becomes the active style.
+                    // IniStyle selected index 0, so _floatwinstyle is the first template entry
+                    // itself and the saved values above are written into that entry.
                     StyleList.SelectedItem = _floatwinstyle;
                     // Selecting index 1 and then 0 forces SelectionChanged to fire even when the
-                    // list already sits at 0, so _floatwinstyle is reset from the first template.
-                    // This needs at least two templates in the list.
+                    // list already sits at 0, so _floatwinstyle is taken again from that entry and
+                    // the list shows it. This needs at least two templates in the list.
                     StyleList.SelectedIndex = 1;
                     StyleList.SelectedIndex = 0;
                 }

@@ -483,7 +483,7 @@ namespace Cute_Timer.Code.Styles
                 },
                                                                                     new FloatWinStyleDataType
                 {
-                    StyleName = "海蓝(蓝)",
+                    StyleName = "查特酒绿(绿)",
                     Fontfamily=new FontFamily("宋体"),
                     Fontcolor=new SolidColorBrush(Colors.Black),
                     PanelColor=new SolidColorBrush(Colors.Chartreuse),
