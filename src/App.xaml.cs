@@ -40,6 +40,9 @@ namespace Cute_Timer
 
         private MainWindow w1;
 
+        [System.Runtime.InteropServices.DllImport("kernel32.dll")]
+        private static extern ulong GetTickCount64();
+
         /// <summary>
         /// Theme loads first so that the language and trial windows opened below already use it.
         /// </summary>
@@ -48,8 +51,9 @@ namespace Cute_Timer
             ThemesHelper.LoadTheme(Cute_Timer.Properties.Settings.Default.Themes);
             App.CanUseCuteTimer = false;
             // Subtracting the milliseconds since system start from the current time gives roughly
-            // when the system started. For example, TickCount 60000 gives one minute before now.
-            WindowStartDateTime = DateTime.Now.AddMilliseconds(-Environment.TickCount); //Begin Time
+            // when the system started. For example, 60000 gives one minute before now. The 64-bit
+            // count does not wrap after 24.9 days of uptime as Environment.TickCount does.
+            WindowStartDateTime = DateTime.Now.AddMilliseconds(-(double)GetTickCount64()); //Begin Time
 
             // A missing lng.lngs file in the start folder is treated as a first run, so the user
             // picks a language before anything else loads.

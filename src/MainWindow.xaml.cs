@@ -30,6 +30,7 @@ namespace Cute_Timer
             // System.Drawing.Icon rather than a WPF image source.
             var iconStream = System.Windows.Application.GetResourceStream(new Uri(ProtectedStrings.Get(15318))).Stream;
             ni.Icon = new System.Drawing.Icon(iconStream);
+            iconStream.Dispose();
             ni.Text = ProtectedStrings.Get(15438);
             ni.MouseDown += lb;
             // The icon is shown before the window loads, so the program can be reached from the
@@ -131,6 +132,8 @@ namespace Cute_Timer
             // Items are saved every time the window closes, including when Exit is chosen from the
             // tray menu.
             SaveSettings();
+            // The tray icon goes with the window however it is closed.
+            ni.Dispose();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -542,8 +545,9 @@ namespace Cute_Timer
         {
             Show();
             // Show alone leaves a minimized window minimized, so its state is set to Normal to
-            // bring it back on screen.
-            WindowState = WindowState.Normal;
+            // bring it back on screen; a maximized window stays maximized.
+            if (WindowState == WindowState.Minimized)
+                WindowState = WindowState.Normal;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -83,8 +83,8 @@ namespace Cute_Timer
             Properties.Settings.Default.Themes = (string)comboTheme.SelectedItem;
             Properties.Settings.Default.Save();
             // selectedCulture is set only by the language combo's SelectionChanged; if no item was
-            // ever selected it is null here and this line throws.
-            if (selectedCulture.CultureName != CurrentCultureName)
+            // ever selected it is null here and the current language is kept.
+            if (selectedCulture != null && selectedCulture.CultureName != CurrentCultureName)
             {
                 CulturesHelper.ChangeCulture(selectedCulture.CultureName);
                 // Settings are saved before the culture change, and the new language is shown only
@@ -111,6 +111,7 @@ namespace Cute_Timer
                 RegistryKey regKey = baseKey.CreateSubKey(keyPath);
                 //写入子项名称和键值
                 regKey.SetValue(KeyName.ToUpper(), Value);
+                regKey.Close();
                 return true;
             }
             catch (System.Exception e)
@@ -141,6 +142,7 @@ namespace Cute_Timer
                     Key = HKLM.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
                     // false means a missing value is not an error.
                     Key.DeleteValue("Cute Timer", false);
+                    Key.Close();
                 }
             }
             catch (Exception ex)

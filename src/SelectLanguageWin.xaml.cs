@@ -54,8 +54,8 @@ namespace Cute_Timer
         private void btConfirm_Click(object sender, RoutedEventArgs e)
         {
             // SelectedCulture is null until the combo box raises a selection change, which happens
-            // only after an item is selected.
-            Code.CulturesHelper.ChangeCulture(SelectedCulture.CultureName);
+            // only after an item is selected; with none, the saved language is kept.
+            Code.CulturesHelper.ChangeCulture(SelectedCulture != null ? SelectedCulture.CultureName : Properties.Settings.Default.DefaultCulture.ToString());
             // Invoking the event throws when no handler is subscribed. The window stays open, and
             // closing it is left to the subscriber.
             LanguageSelectedClick();

@@ -45,7 +45,9 @@ namespace Cute_Timer.Code
                 }
 
                 string NowVersion = "2.0.0.0";
-                if (NowVersion.CompareTo(NewVersion) < 0)
+                // Compared as versions, not text, so 10.0.0.0 ranks above 2.0.0.0; a missing
+                // Version element throws into the catch instead of reporting the latest version.
+                if (new Version(NowVersion).CompareTo(new Version(NewVersion)) < 0)
                 {
                     // Both resource keys must exist in the loaded language dictionary, otherwise
                     // the exception is swallowed and no prompt appears.

@@ -86,21 +86,23 @@ namespace Cute_Timer.Code
                 
                 ci = CultureInfo.GetCultureInfo(culture);
 
-                // A dictionary with no keys has not been merged yet, so there is nothing to remove
-                // on the first switch.
-                if (resourceDictionary.Keys.Count != 0)
-                {
-                    Application.Current.Resources.MergedDictionaries.Remove(resourceDictionary);
-                }
-
                 string strResourcePath = string.Format("{0}{1}.xaml", _resourcePrefix, ci.Name);
-                resourceDictionary = new ResourceDictionary();
+                ResourceDictionary newDictionary = new ResourceDictionary();
                 // The path is resolved from the executable's folder, so the language file must sit
                 // under Languages beside the program, e.g. Languages/Language_fr-FR.xaml.
                 using (FileStream fsReader = new FileStream(System.Windows.Forms.Application.StartupPath + "/" + strResourcePath, FileMode.Open, FileAccess.Read))
                 {
-                    resourceDictionary = XamlReader.Load((System.IO.Stream)fsReader) as ResourceDictionary;
+                    newDictionary = (ResourceDictionary)XamlReader.Load((System.IO.Stream)fsReader);
                 }
+
+                // The old dictionary is removed only once the new file has loaded, so a missing or
+                // broken file keeps the current texts. A dictionary with no keys has not been
+                // merged yet, so there is nothing to remove on the first switch.
+                if (resourceDictionary.Keys.Count != 0)
+                {
+                    Application.Current.Resources.MergedDictionaries.Remove(resourceDictionary);
+                }
+                resourceDictionary = newDictionary;
                 
                 Application.Current.Resources.MergedDictionaries.Add(resourceDictionary);
 

@@ -47,6 +47,7 @@ namespace Cute_Timer.Code
                 // message.
                 SendMessage(child, 0x000C, 0, message);
             }
+            process.Dispose();
         }
     }
 }

@@ -32,11 +32,14 @@ namespace Cute_Timer.Code
         {
             try
             {
+                // The merged theme is the instance kept from the last load; a newly parsed copy of
+                // the same file is a different object and would not be found by Remove.
+                ResourceDictionary oldTheme = resourceDictionary;
                 resourceDictionary = new ResourceDictionary();
 
                 string themeBaseDesktop = Properties.Settings.Default.Themes + "/Base.xaml";
                 resourceDictionary = GetThemeFromFile(themeBaseDesktop);
-                Application.Current.Resources.MergedDictionaries.Remove(resourceDictionary);
+                Application.Current.Resources.MergedDictionaries.Remove(oldTheme);
 
 
 
@@ -67,7 +70,7 @@ namespace Cute_Timer.Code
         {
             try
             {
-                using (System.IO.FileStream fs = new System.IO.FileStream(System.Windows.Forms.Application.StartupPath + "//Code//Themes//" + themename, System.IO.FileMode.Open))
+                using (System.IO.FileStream fs = new System.IO.FileStream(System.Windows.Forms.Application.StartupPath + "//Code//Themes//" + themename, System.IO.FileMode.Open, System.IO.FileAccess.Read))
                 {
                     return System.Windows.Markup.XamlReader.Load(fs) as ResourceDictionary;
                 }
