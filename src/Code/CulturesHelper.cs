@@ -87,7 +87,7 @@ namespace Cute_Timer.Code
                 ci = CultureInfo.GetCultureInfo(culture);
 
                 string strResourcePath = string.Format("{0}{1}.xaml", _resourcePrefix, ci.Name);
-                ResourceDictionary newDictionary = new ResourceDictionary();
+                ResourceDictionary newDictionary;
                 // The path is resolved from the executable's folder, so the language file must sit
                 // under Languages beside the program, e.g. Languages/Language_fr-FR.xaml.
                 using (FileStream fsReader = new FileStream(System.Windows.Forms.Application.StartupPath + "/" + strResourcePath, FileMode.Open, FileAccess.Read))

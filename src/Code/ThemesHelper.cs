@@ -34,12 +34,7 @@ namespace Cute_Timer.Code
             {
                 // The merged theme is the instance kept from the last load; a newly parsed copy of
                 // the same file is a different object and would not be found by Remove.
-                ResourceDictionary oldTheme = resourceDictionary;
-                resourceDictionary = new ResourceDictionary();
-
-                string themeBaseDesktop = Properties.Settings.Default.Themes + "/Base.xaml";
-                resourceDictionary = GetThemeFromFile(themeBaseDesktop);
-                Application.Current.Resources.MergedDictionaries.Remove(oldTheme);
+                Application.Current.Resources.MergedDictionaries.Remove(resourceDictionary);
 
 
 
