@@ -250,10 +250,10 @@ namespace Cute_Timer.Code.ReminderProcess
       }
       else if (StartAfterTimeType == Application.Current.Resources["SundayAtMidnight"].ToString())
       {
-        // For a week anchor, the base is the most recent Sunday at midnight. currendWeekEnd marks
+        // For a week anchor, the base is the most recent Sunday at midnight. periodEnd marks
         // the next Sunday, where the count starts again.
         Nextrun = SundayAtMidnight();
-        var currendWeekEnd = Nextrun.AddDays(7);
+        var periodEnd = Nextrun.AddDays(7);
         if (Nextrun.Date == DateTime.Now.Date)
         {
           // On the anchor day itself, the run moves forward one span only if the daily time has
@@ -268,8 +268,8 @@ namespace Cute_Timer.Code.ReminderProcess
           // Passing the period end restarts the count from the end. Example: with a 3-day span,
           // end + 3 days - 24 hours lands two days after the new period starts, because the count
           // treats the period start as the first day.
-          if (Nextrun >= currendWeekEnd)
-            Nextrun = currendWeekEnd.Add(span).AddHours(-24);
+          if (Nextrun >= periodEnd)
+            Nextrun = periodEnd.Add(span).AddHours(-24);
           if (Nextrun.Date == DateTime.Now.Date && DateTime.Compare(Convert.ToDateTime(DailyAtTime), DateTime.Now) < 0)
             Nextrun = Nextrun.Add(span);
         }
@@ -285,7 +285,7 @@ namespace Cute_Timer.Code.ReminderProcess
         // The month anchor is the 1st of the current month at midnight. Its period ends on the 1st
         // of the next month.
         Nextrun = new DateTime(dtCurrentTime.Year, dtCurrentTime.Month, 1, 0, 0, 0);
-        var currendWeekEnd = Nextrun.AddMonths(1);
+        var periodEnd = Nextrun.AddMonths(1);
 
         if (Nextrun.Date == DateTime.Now.Date)
         {
@@ -294,8 +294,8 @@ namespace Cute_Timer.Code.ReminderProcess
         else
         {
           Nextrun = SpansAdd(Nextrun, dtCurrentTime.Date, span);
-          if (Nextrun >= currendWeekEnd)
-            Nextrun = currendWeekEnd.Add(span).AddHours(-24);
+          if (Nextrun >= periodEnd)
+            Nextrun = periodEnd.Add(span).AddHours(-24);
           if (Nextrun.Date == DateTime.Now.Date && DateTime.Compare(Convert.ToDateTime(DailyAtTime), DateTime.Now) < 0)
             Nextrun = Nextrun.Add(span);
         }
@@ -309,7 +309,7 @@ namespace Cute_Timer.Code.ReminderProcess
         // The year anchor is January 1st at midnight. Its period ends on January 1st of the next
         // year.
         Nextrun = new DateTime(dtCurrentTime.Year, 1, 1, 0, 0, 0);
-        var currendWeekEnd = Nextrun.AddYears(1);
+        var periodEnd = Nextrun.AddYears(1);
 
         if (Nextrun.Date == DateTime.Now.Date)
         {
@@ -318,8 +318,8 @@ namespace Cute_Timer.Code.ReminderProcess
         else
         {
           Nextrun = SpansAdd(Nextrun, dtCurrentTime.Date, span);
-          if (Nextrun >= currendWeekEnd)
-            Nextrun = currendWeekEnd.Add(span).AddHours(-24);
+          if (Nextrun >= periodEnd)
+            Nextrun = periodEnd.Add(span).AddHours(-24);
           if (Nextrun.Date == DateTime.Now.Date && DateTime.Compare(Convert.ToDateTime(DailyAtTime), DateTime.Now) < 0)
             Nextrun = Nextrun.Add(span);
         }
@@ -405,20 +405,20 @@ namespace Cute_Timer.Code.ReminderProcess
       if (StartAfterTimeType == Application.Current.Resources["MonthBegins"].ToString())
       {
         Nextrun = new DateTime(dtCurrentTime.Year, dtCurrentTime.Month, 1, 0, 0, 0);
-        var currendWeekEnd = Nextrun.AddMonths(1);
+        var periodEnd = Nextrun.AddMonths(1);
         Nextrun = WeeklyStartAtDateTime(Nextrun, dtCurrentTime, span, WeeklyWeekDays, WeeklyAtTime);
         // If stepping lands in or after the next month or year, the search starts again from that
         // boundary. This keeps the week count tied to the current period.
-        if (Nextrun.Date >= currendWeekEnd.Date)
-          Nextrun = WeeklyStartAtDateTime(currendWeekEnd, currendWeekEnd, span, WeeklyWeekDays, WeeklyAtTime);
+        if (Nextrun.Date >= periodEnd.Date)
+          Nextrun = WeeklyStartAtDateTime(periodEnd, periodEnd, span, WeeklyWeekDays, WeeklyAtTime);
       }
       else if (StartAfterTimeType == Application.Current.Resources["YearBegins"].ToString())
       {
         Nextrun = new DateTime(dtCurrentTime.Year, 1, 1, 0, 0, 0);
-        var currendWeekEnd = Nextrun.AddYears(1);
+        var periodEnd = Nextrun.AddYears(1);
         Nextrun = WeeklyStartAtDateTime(Nextrun, dtCurrentTime, span, WeeklyWeekDays, WeeklyAtTime);
-        if (Nextrun.Date >= currendWeekEnd.Date)
-          Nextrun = WeeklyStartAtDateTime(currendWeekEnd, currendWeekEnd, span, WeeklyWeekDays, WeeklyAtTime);
+        if (Nextrun.Date >= periodEnd.Date)
+          Nextrun = WeeklyStartAtDateTime(periodEnd, periodEnd, span, WeeklyWeekDays, WeeklyAtTime);
       }
       else if (StartAfterTimeType == Application.Current.Resources["GeneratorWindowStarts"].ToString())
       {
@@ -520,51 +520,51 @@ namespace Cute_Timer.Code.ReminderProcess
       DateTime _startclicktime)
     {
       var Nextrun = new DateTime();
-      DateTime currendWeekEnd;
+      DateTime periodEnd;
       if (StartAfterTimeType == Application.Current.Resources["HourBegins"].ToString())
       {
         Nextrun = new DateTime(dtCurrentTime.Year, dtCurrentTime.Month, dtCurrentTime.Day, dtCurrentTime.Hour, 0, 0);
-        currendWeekEnd = Nextrun.AddHours(1);
+        periodEnd = Nextrun.AddHours(1);
         Nextrun = SpansAdd(Nextrun, dtCurrentTime, span);
-        if (Nextrun >= currendWeekEnd)
-          Nextrun = currendWeekEnd.Add(span);
+        if (Nextrun >= periodEnd)
+          Nextrun = periodEnd.Add(span);
       }
       else if (StartAfterTimeType == Application.Current.Resources["DayBegins"].ToString())
       {
         Nextrun = dtCurrentTime.Date;
         // The day end is tomorrow at midnight, taken from the current time, not from Nextrun.
-        currendWeekEnd = dtCurrentTime.AddDays(1).Date;
+        periodEnd = dtCurrentTime.AddDays(1).Date;
 
         Nextrun = SpansAdd(Nextrun, dtCurrentTime, span);
-        if (Nextrun >= currendWeekEnd)
-          Nextrun = currendWeekEnd.Add(span);
+        if (Nextrun >= periodEnd)
+          Nextrun = periodEnd.Add(span);
       }
       else if (StartAfterTimeType == Application.Current.Resources["WeekBegins"].ToString()) //Sunday
       {
         Nextrun = SundayAtMidnight();
-        currendWeekEnd = Nextrun.AddDays(7);
+        periodEnd = Nextrun.AddDays(7);
 
         Nextrun = SpansAdd(Nextrun, dtCurrentTime, span);
-        if (Nextrun >= currendWeekEnd)
-          Nextrun = currendWeekEnd.Add(span);
+        if (Nextrun >= periodEnd)
+          Nextrun = periodEnd.Add(span);
       }
       else if (StartAfterTimeType == Application.Current.Resources["MonthBegins"].ToString())
       {
         Nextrun = new DateTime(dtCurrentTime.Year, dtCurrentTime.Month, 1, 0, 0, 0);
-        currendWeekEnd = Nextrun.AddMonths(1);
+        periodEnd = Nextrun.AddMonths(1);
 
         Nextrun = SpansAdd(Nextrun, dtCurrentTime, span);
-        if (Nextrun >= currendWeekEnd)
-          Nextrun = currendWeekEnd.Add(span);
+        if (Nextrun >= periodEnd)
+          Nextrun = periodEnd.Add(span);
       }
       else if (StartAfterTimeType == Application.Current.Resources["YearBegins"].ToString())
       {
         Nextrun = new DateTime(dtCurrentTime.Year, 1, 1, 0, 0, 0);
-        currendWeekEnd = Nextrun.AddYears(1);
+        periodEnd = Nextrun.AddYears(1);
 
         Nextrun = SpansAdd(Nextrun, dtCurrentTime, span);
-        if (Nextrun >= currendWeekEnd)
-          Nextrun = currendWeekEnd.Add(span);
+        if (Nextrun >= periodEnd)
+          Nextrun = periodEnd.Add(span);
       }
       else if (StartAfterTimeType == Application.Current.Resources["GeneratorWindowStarts"].ToString())
       {
