@@ -145,8 +145,7 @@ namespace Cute_Timer.Code.ReminderProcess
         // strings must be in a format the current culture can parse.
         if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(StartAfterDate + @" " + StartAfterTime)) < 0)
         {
-          var dtTmp = Convert.ToDateTime(StartAfterDate + @" " + StartAfterTime);
-          Nextrun = dtTmp.Add(span);
+          Nextrun = Convert.ToDateTime(StartAfterDate + @" " + StartAfterTime).Add(span);
         }
         else
         {
@@ -277,8 +276,7 @@ namespace Cute_Timer.Code.ReminderProcess
         // Only the hour, minute and second of DailyAtTime are used. Its date part, which is today
         // when the text holds only a time, is thrown away.
         var cDateAt = Convert.ToDateTime(DailyAtTime);
-        var ts1 = new TimeSpan(cDateAt.Hour, cDateAt.Minute, cDateAt.Second);
-        Nextrun = Nextrun.Add(ts1);
+        Nextrun = Nextrun.Add(new TimeSpan(cDateAt.Hour, cDateAt.Minute, cDateAt.Second));
       }
       else if (StartAfterTimeType == Application.Current.Resources["MonthBegins"].ToString())
       {
@@ -301,8 +299,7 @@ namespace Cute_Timer.Code.ReminderProcess
         }
 
         var cDateAt = Convert.ToDateTime(DailyAtTime);
-        var ts1 = new TimeSpan(cDateAt.Hour, cDateAt.Minute, cDateAt.Second);
-        Nextrun = Nextrun.Add(ts1);
+        Nextrun = Nextrun.Add(new TimeSpan(cDateAt.Hour, cDateAt.Minute, cDateAt.Second));
       }
       else if (StartAfterTimeType == Application.Current.Resources["YearBegins"].ToString())
       {
@@ -325,8 +322,7 @@ namespace Cute_Timer.Code.ReminderProcess
         }
 
         var cDateAt = Convert.ToDateTime(DailyAtTime);
-        var ts1 = new TimeSpan(cDateAt.Hour, cDateAt.Minute, cDateAt.Second);
-        Nextrun = Nextrun.Add(ts1);
+        Nextrun = Nextrun.Add(new TimeSpan(cDateAt.Hour, cDateAt.Minute, cDateAt.Second));
       }
       else if (StartAfterTimeType == Application.Current.Resources["GeneratorWindowStarts"].ToString())
       {
@@ -347,8 +343,7 @@ namespace Cute_Timer.Code.ReminderProcess
         }
 
         var cDateAt = Convert.ToDateTime(DailyAtTime);
-        var ts1 = new TimeSpan(cDateAt.Hour, cDateAt.Minute, cDateAt.Second);
-        Nextrun = Nextrun.Add(ts1);
+        Nextrun = Nextrun.Add(new TimeSpan(cDateAt.Hour, cDateAt.Minute, cDateAt.Second));
       }
       else if (StartAfterTimeType == Application.Current.Resources["WindowStartsOrCopied"].ToString())
       {
@@ -368,8 +363,7 @@ namespace Cute_Timer.Code.ReminderProcess
         }
 
         var cDateAt = Convert.ToDateTime(DailyAtTime);
-        var ts1 = new TimeSpan(cDateAt.Hour, cDateAt.Minute, cDateAt.Second);
-        Nextrun = Nextrun.Add(ts1);
+        Nextrun = Nextrun.Add(new TimeSpan(cDateAt.Hour, cDateAt.Minute, cDateAt.Second));
       }
 
       return Nextrun;
@@ -822,8 +816,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
                 var aas = Convert.ToDateTime(MonthlyAtTime);
-                var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-                dtRunOn = dtRunOn.Date.Add(bb2);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
@@ -831,8 +824,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else
             {
               var aas = Convert.ToDateTime(MonthlyAtTime);
-              var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-              dtRunOn = dtRunOn.Date.Add(bb2);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -856,8 +848,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
                 var aas = Convert.ToDateTime(MonthlyAtTime);
-                var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-                dtRunOn = dtRunOn.Date.Add(bb2);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
@@ -865,8 +856,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else
             {
               var aas = Convert.ToDateTime(MonthlyAtTime);
-              var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-              dtRunOn = dtRunOn.Date.Add(bb2);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -887,8 +877,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
                 var aas = Convert.ToDateTime(MonthlyAtTime);
-                var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-                dtRunOn = dtRunOn.Date.Add(bb2);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
@@ -896,8 +885,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else
             {
               var aas = Convert.ToDateTime(MonthlyAtTime);
-              var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-              dtRunOn = dtRunOn.Date.Add(bb2);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -918,8 +906,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
                 var aas = Convert.ToDateTime(MonthlyAtTime);
-                var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-                dtRunOn = dtRunOn.Date.Add(bb2);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
@@ -927,8 +914,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else
             {
               var aas = Convert.ToDateTime(MonthlyAtTime);
-              var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-              dtRunOn = dtRunOn.Date.Add(bb2);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -949,8 +935,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
                 var aas = Convert.ToDateTime(MonthlyAtTime);
-                var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-                dtRunOn = dtRunOn.Date.Add(bb2);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
@@ -958,8 +943,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else
             {
               var aas = Convert.ToDateTime(MonthlyAtTime);
-              var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-              dtRunOn = dtRunOn.Date.Add(bb2);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -980,8 +964,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
                 var aas = Convert.ToDateTime(MonthlyAtTime);
-                var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-                dtRunOn = dtRunOn.Date.Add(bb2);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
@@ -989,8 +972,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else
             {
               var aas = Convert.ToDateTime(MonthlyAtTime);
-              var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-              dtRunOn = dtRunOn.Date.Add(bb2);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -1011,8 +993,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
                 var aas = Convert.ToDateTime(MonthlyAtTime);
-                var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-                dtRunOn = dtRunOn.Date.Add(bb2);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
@@ -1020,8 +1001,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else
             {
               var aas = Convert.ToDateTime(MonthlyAtTime);
-              var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-              dtRunOn = dtRunOn.Date.Add(bb2);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -1042,8 +1022,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
                 var aas = Convert.ToDateTime(MonthlyAtTime);
-                var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-                dtRunOn = dtRunOn.Date.Add(bb2);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
@@ -1051,8 +1030,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else
             {
               var aas = Convert.ToDateTime(MonthlyAtTime);
-              var bb2 = new TimeSpan(aas.Hour, aas.Minute, aas.Second);
-              dtRunOn = dtRunOn.Date.Add(bb2);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -1100,8 +1078,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1109,8 +1086,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1126,8 +1102,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1135,8 +1110,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1152,8 +1126,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1161,8 +1134,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1178,8 +1150,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1187,8 +1158,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1204,8 +1174,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1213,8 +1182,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1230,8 +1198,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1239,8 +1206,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1256,8 +1222,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1265,8 +1230,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1282,8 +1246,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1291,8 +1254,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1308,8 +1270,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1317,8 +1278,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1334,8 +1294,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1343,8 +1302,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1360,8 +1318,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1369,8 +1326,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1386,8 +1342,7 @@ namespace Cute_Timer.Code.ReminderProcess
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
                 var aa = Convert.ToDateTime(YearlyAtTime);
-                var bb = new TimeSpan(aa.Hour, aa.Minute, aa.Second);
-                dRunOn = dRunOn.Add(bb);
+                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
@@ -1395,8 +1350,7 @@ namespace Cute_Timer.Code.ReminderProcess
             else if (dRunOn > dtCurrentTime.Date)
             {
               var cc = Convert.ToDateTime(YearlyAtTime);
-              var dd = new TimeSpan(cc.Hour, cc.Minute, cc.Second);
-              dRunOn = dRunOn.Add(dd);
+              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
               RunDateFound = true;
               return dRunOn;
             }
