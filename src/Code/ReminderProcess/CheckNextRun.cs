@@ -800,11 +800,11 @@ namespace Cute_Timer.Code.ReminderProcess
         dtRunOn = dFromDate.AddDays(i);
         if (MonthlyDateType == Application.Current.Resources["OnExactDateOfTheMonth"].ToString())
         {
-          var ssss = DateTime.DaysInMonth(dFromDate.Year, dFromDate.Month);
+          var daysInMonth = DateTime.DaysInMonth(dFromDate.Year, dFromDate.Month);
           // A date past the month end is moved to the last day. Example: 31 in April becomes the
           // 30th.
-          if (ssss < int.Parse(OnDateOfMonth))
-            runDate = new DateTime(dFromDate.Year, dFromDate.Month, ssss, 0, 0, 0);
+          if (daysInMonth < int.Parse(OnDateOfMonth))
+            runDate = new DateTime(dFromDate.Year, dFromDate.Month, daysInMonth, 0, 0, 0);
           else
             runDate = new DateTime(dFromDate.Year, dFromDate.Month, int.Parse(OnDateOfMonth), 0, 0, 0);
           if (dtRunOn.Date == runDate.Date)
@@ -815,16 +815,16 @@ namespace Cute_Timer.Code.ReminderProcess
               // ahead.
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
-                var aas = Convert.ToDateTime(MonthlyAtTime);
-                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+                var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
             }
             else
             {
-              var aas = Convert.ToDateTime(MonthlyAtTime);
-              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+              var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -847,16 +847,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
-                var aas = Convert.ToDateTime(MonthlyAtTime);
-                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+                var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
             }
             else
             {
-              var aas = Convert.ToDateTime(MonthlyAtTime);
-              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+              var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -876,16 +876,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
-                var aas = Convert.ToDateTime(MonthlyAtTime);
-                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+                var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
             }
             else
             {
-              var aas = Convert.ToDateTime(MonthlyAtTime);
-              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+              var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -905,16 +905,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
-                var aas = Convert.ToDateTime(MonthlyAtTime);
-                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+                var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
             }
             else
             {
-              var aas = Convert.ToDateTime(MonthlyAtTime);
-              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+              var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -934,16 +934,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
-                var aas = Convert.ToDateTime(MonthlyAtTime);
-                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+                var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
             }
             else
             {
-              var aas = Convert.ToDateTime(MonthlyAtTime);
-              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+              var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -963,16 +963,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
-                var aas = Convert.ToDateTime(MonthlyAtTime);
-                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+                var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
             }
             else
             {
-              var aas = Convert.ToDateTime(MonthlyAtTime);
-              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+              var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -992,16 +992,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
-                var aas = Convert.ToDateTime(MonthlyAtTime);
-                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+                var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
             }
             else
             {
-              var aas = Convert.ToDateTime(MonthlyAtTime);
-              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+              var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -1021,16 +1021,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(MonthlyAtTime)) < 0)
               {
-                var aas = Convert.ToDateTime(MonthlyAtTime);
-                dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+                var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+                dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dtRunOn;
               }
             }
             else
             {
-              var aas = Convert.ToDateTime(MonthlyAtTime);
-              dtRunOn = dtRunOn.Date.Add(new TimeSpan(aas.Hour, aas.Minute, aas.Second));
+              var dtAtTime = Convert.ToDateTime(MonthlyAtTime);
+              dtRunOn = dtRunOn.Date.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dtRunOn;
             }
@@ -1077,16 +1077,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1101,16 +1101,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1125,16 +1125,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1149,16 +1149,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1173,16 +1173,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1197,16 +1197,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1221,16 +1221,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1245,16 +1245,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1269,16 +1269,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1293,16 +1293,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1317,16 +1317,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
@@ -1341,16 +1341,16 @@ namespace Cute_Timer.Code.ReminderProcess
             {
               if (DateTime.Compare(dtCurrentTime, Convert.ToDateTime(YearlyAtTime)) < 0)
               {
-                var aa = Convert.ToDateTime(YearlyAtTime);
-                dRunOn = dRunOn.Add(new TimeSpan(aa.Hour, aa.Minute, aa.Second));
+                var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+                dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
                 RunDateFound = true;
                 return dRunOn;
               }
             }
             else if (dRunOn > dtCurrentTime.Date)
             {
-              var cc = Convert.ToDateTime(YearlyAtTime);
-              dRunOn = dRunOn.Add(new TimeSpan(cc.Hour, cc.Minute, cc.Second));
+              var dtAtTime = Convert.ToDateTime(YearlyAtTime);
+              dRunOn = dRunOn.Add(new TimeSpan(dtAtTime.Hour, dtAtTime.Minute, dtAtTime.Second));
               RunDateFound = true;
               return dRunOn;
             }
