@@ -98,7 +98,7 @@ namespace Cute_Timer.SetupWins.SetupControls
             set
             {
                 _stopcountingonzero = value;
-                this.chkShopCountingOnZero.IsChecked = _stopcountingonzero;
+                this.chkStopCountingOnZero.IsChecked = _stopcountingonzero;
             }
         }
         #endregion
@@ -138,14 +138,14 @@ namespace Cute_Timer.SetupWins.SetupControls
         /// Checked and Unchecked fire only on a state change, so the event arg carries the new
         /// state rather than reading IsChecked.
         /// </summary>
-        private void chkShopCountingOnZero_Checked(object sender, RoutedEventArgs e)
+        private void chkStopCountingOnZero_Checked(object sender, RoutedEventArgs e)
         {
             CheckBoxValueChangedEventArgs eArgs = new CheckBoxValueChangedEventArgs(StopCountingCheckValueChangedEvent, this);
             eArgs.CheckBoxIsCheck = true;
             this.RaiseEvent(eArgs);
         }
 
-        private void chkShopCountingOnZero_Unchecked(object sender, RoutedEventArgs e)
+        private void chkStopCountingOnZero_Unchecked(object sender, RoutedEventArgs e)
         {
             CheckBoxValueChangedEventArgs eArgs = new CheckBoxValueChangedEventArgs(StopCountingCheckValueChangedEvent, this);
             eArgs.CheckBoxIsCheck = false;
