@@ -182,15 +182,15 @@ namespace Cute_Timer.SetupWins.SetupControls
             // and time inputs and raises the event.
             comStartAfterTimeType.SelectedIndex = 0;
 
-            List<string> list1 = new List<string>();
+            List<string> daysOfMonth = new List<string>();
             //add numbers to combos (1-31)
             for (int i = 1; i <= 31; i++)
             {
                 // The items are strings "1" to "31", so index = day - 1. For example, "15" is at
                 // index 14.
-                list1.Add(i.ToString());
+                daysOfMonth.Add(i.ToString());
             }
-            ComboDateOfMonth.ItemsSource = list1;
+            ComboDateOfMonth.ItemsSource = daysOfMonth;
             ComboDateOfMonth.SelectedIndex = 0;
 
             List<string> comList2 = new List<string>();
@@ -348,7 +348,7 @@ namespace Cute_Timer.SetupWins.SetupControls
             this.RaiseEvent(args);
         }
 
-        private void EvaluateEveryDayValue()
+        private void EvaluateEveryMonthValue()
         {
             // At an interval of 12 months or more, the start type is forced back to the first
             // option.
