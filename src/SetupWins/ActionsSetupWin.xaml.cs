@@ -258,9 +258,7 @@ namespace Cute_Timer.SetupWins
 
                 if (result ?? false)
                 {
-                    string _file = openFileDialog.FileName;
-
-                    string[] _spString = _file.Split('\\');
+                    string[] _spString = openFileDialog.FileName.Split('\\');
 
                     // Takes the last path segment; IndexOf > 0 requires a dot after at least one
                     // character, so "app.exe" passes while ".exe" or "app" is rejected.

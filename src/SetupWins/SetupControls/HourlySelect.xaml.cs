@@ -159,7 +159,7 @@ namespace Cute_Timer.SetupWins.SetupControls
             // Item order matters, because index 0 ("every_hour") becomes the default selection.
             // Items are matched by their resource text, so the resource strings must all be
             // different.
-            var myComks = new List<string>
+            comStartAfterTimeType.ItemsSource = new List<string>
                           {
                               Application.Current.Resources["every_hour"].ToString(),
                               Application.Current.Resources["every_day"].ToString(),
@@ -170,8 +170,6 @@ namespace Cute_Timer.SetupWins.SetupControls
                               Application.Current.Resources["every_year"].ToString(),
                               Application.Current.Resources["panel_combobox"].ToString()
                           };
-
-            comStartAfterTimeType.ItemsSource = myComks;
             comStartAfterTimeType.SelectedIndex = 0;
             setTimeToNow();
         }

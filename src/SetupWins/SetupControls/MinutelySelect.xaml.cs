@@ -119,7 +119,7 @@ namespace Cute_Timer.SetupWins.SetupControls
 
         private void iniCombo()
         {
-            var l = new System.Collections.Generic.List<string>
+            comStartAfterTimeType.ItemsSource = new System.Collections.Generic.List<string>
             {
                 Application.Current.Resources[StrKey.EveryMinutely].ToString(),
                 Application.Current.Resources[StrKey.EveryHourly].ToString(),
@@ -131,7 +131,6 @@ namespace Cute_Timer.SetupWins.SetupControls
                 Application.Current.Resources[StrKey.StartInNHours].ToString(),
                 Application.Current.Resources[StrKey.SpecificTimeToday].ToString()
             };
-            comStartAfterTimeType.ItemsSource = l;
             // Selecting index 0 fires SelectionChanged, which shows the time and date pickers and
             // raises the first type event to listeners.
             comStartAfterTimeType.SelectedIndex = 0;
