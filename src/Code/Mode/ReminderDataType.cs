@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 
 namespace Cute_Timer.Code.Mode
 {
@@ -155,7 +154,6 @@ namespace Cute_Timer.Code.Mode
         /// Every field starts at its language default: null strings and lists, false flags, 0
         /// numbers and the zero value of each enum. Callers fill in every setting they rely on.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ReminderDataType()
         {
         }
@@ -165,14 +163,10 @@ namespace Cute_Timer.Code.Mode
         /// </summary>
         public string _name
         {
-            // NoInlining stops the JIT from inlining these accessors. Each get and set stays a
-            // real call, which is the same for every property in this class.
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.name;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.name = value;
@@ -180,12 +174,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string ClockName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.clockName;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.clockName = value;
@@ -193,12 +185,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string TimeFormat
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.timeFormat;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.timeFormat = value;
@@ -206,12 +196,10 @@ namespace Cute_Timer.Code.Mode
         }
         public bool ShowIDName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.showIDName;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.showIDName = value;
@@ -219,12 +207,10 @@ namespace Cute_Timer.Code.Mode
         }
         public bool ShowTimeCaption
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.showTimeCaption;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.showTimeCaption = value;
@@ -232,12 +218,10 @@ namespace Cute_Timer.Code.Mode
         }
         public bool StopCountingOnZero
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.stopCountingOnZero;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.stopCountingOnZero = value;
@@ -250,12 +234,10 @@ namespace Cute_Timer.Code.Mode
         /// </summary>
         public ReminderStatus reminderStatus
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.status;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.status = value;
@@ -263,12 +245,10 @@ namespace Cute_Timer.Code.Mode
         }
         public bool ShowMessage
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.showMessage;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.showMessage = value;
@@ -276,12 +256,10 @@ namespace Cute_Timer.Code.Mode
         }
         public bool EnableSound
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.enableSound;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.enableSound = value;
@@ -289,12 +267,10 @@ namespace Cute_Timer.Code.Mode
         }
         public bool EnableActions
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.enableActions;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.enableActions = value;
@@ -309,12 +285,10 @@ namespace Cute_Timer.Code.Mode
         /// </summary>
         public ReminderRunType reminderRunType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.runType;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.runType = value;
@@ -322,12 +296,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string OnceRunAtTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.onceRunAtTime;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.onceRunAtTime = value;
@@ -335,12 +307,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string OnceRunOnDate
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.onceRunOnDate;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.onceRunOnDate = value;
@@ -349,12 +319,10 @@ namespace Cute_Timer.Code.Mode
 
         public int MinutelyEveryMinutes
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.minutelyEveryMinutes;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.minutelyEveryMinutes = value;
@@ -363,12 +331,10 @@ namespace Cute_Timer.Code.Mode
 
         public int HourlyEveryHour
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.hourlyEveryHour;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.hourlyEveryHour = value;
@@ -376,12 +342,10 @@ namespace Cute_Timer.Code.Mode
         }
         public int HourlyEveryMinute
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.hourlyEveryMinute;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.hourlyEveryMinute = value;
@@ -389,12 +353,10 @@ namespace Cute_Timer.Code.Mode
         }
         public int HourlyEverySecond
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.hourlyEverySecond;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.hourlyEverySecond = value;
@@ -402,12 +364,10 @@ namespace Cute_Timer.Code.Mode
         }
         public int DailyEveryDays
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.dailyEveryDays;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.dailyEveryDays = value;
@@ -415,12 +375,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string DailyAtTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.dailyAtTime;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.dailyAtTime = value;
@@ -430,12 +388,10 @@ namespace Cute_Timer.Code.Mode
 
         public int WeeklyEveryWeeks
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.weeklyEveryWeeks;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.weeklyEveryWeeks = value;
@@ -443,12 +399,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string WeeklyAtTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.weeklyAtTime;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.weeklyAtTime = value;
@@ -459,12 +413,10 @@ namespace Cute_Timer.Code.Mode
         /// </summary>
         public List<string> WeeklyWeekDays
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.weeklyWeekDays;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.weeklyWeekDays = value;
@@ -474,12 +426,10 @@ namespace Cute_Timer.Code.Mode
 
         public int MonthlyEveryMonths
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.monthlyEveryMonths;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.monthlyEveryMonths = value;
@@ -487,12 +437,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string MonthlyAtTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.monthlyAtTime;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.monthlyAtTime = value;
@@ -500,12 +448,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string OnDateOfMonth
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.onDateOfMonth;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.onDateOfMonth = value;
@@ -513,12 +459,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string MonthlyDateType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.monthlyDateType;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.monthlyDateType = value;
@@ -528,12 +472,10 @@ namespace Cute_Timer.Code.Mode
 
         public int YearlyEveryYears
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.yearlyEveryYears;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.yearlyEveryYears = value;
@@ -541,12 +483,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string YearlyAtTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.yearlyAtTime;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.yearlyAtTime = value;
@@ -554,12 +494,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string OnDateOfYear
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.onDateOfYear;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.onDateOfYear = value;
@@ -567,12 +505,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string YearlyMonthlyList
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.yearlyMonthlyList;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.yearlyMonthlyList = value;
@@ -582,12 +518,10 @@ namespace Cute_Timer.Code.Mode
 
         public string StartAfterTimeType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.startAfterTimeType;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.startAfterTimeType = value;
@@ -596,12 +530,10 @@ namespace Cute_Timer.Code.Mode
 
         public string StartAfterTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.startAfterTime;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.startAfterTime = value;
@@ -609,12 +541,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string StartAfterDate
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.startAfterDate;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.startAfterDate = value;
@@ -623,12 +553,10 @@ namespace Cute_Timer.Code.Mode
 
         public string StartClickTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.startClickTime;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.startClickTime = value;
@@ -641,12 +569,10 @@ namespace Cute_Timer.Code.Mode
         /// </summary>
         public string strShowMessage
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.showMessageText;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.showMessageText = value;
@@ -654,12 +580,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string BeforeMessage
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.beforeMessage;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.beforeMessage = value;
@@ -667,12 +591,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string AfterMessage
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.afterMessage;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.afterMessage = value;
@@ -683,12 +605,10 @@ namespace Cute_Timer.Code.Mode
 
         public bool ReminderBefore
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.reminderBefore;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.reminderBefore = value;
@@ -697,12 +617,10 @@ namespace Cute_Timer.Code.Mode
 
         public string ReminderBeforeTimeType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.reminderBeforeTimeType;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.reminderBeforeTimeType = value;
@@ -710,12 +628,10 @@ namespace Cute_Timer.Code.Mode
         }
         public int ReminderBeforeTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.reminderBeforeTime;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.reminderBeforeTime = value;
@@ -724,12 +640,10 @@ namespace Cute_Timer.Code.Mode
 
         public bool AlreadyReminderBefore
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.alreadyReminderBefore;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.alreadyReminderBefore = value;
@@ -738,12 +652,10 @@ namespace Cute_Timer.Code.Mode
 
         public bool ReminderAfter
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.reminderAfter;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.reminderAfter = value;
@@ -751,12 +663,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string ReminderAfterTimeType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.reminderAfterTimeType;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.reminderAfterTimeType = value;
@@ -764,12 +674,10 @@ namespace Cute_Timer.Code.Mode
         }
         public int ReminderAfterTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.reminderAfterTime;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.reminderAfterTime = value;
@@ -777,12 +685,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string ReminderAfterRepeatTime
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.reminderAfterRepeatTime;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.reminderAfterRepeatTime = value;
@@ -791,12 +697,10 @@ namespace Cute_Timer.Code.Mode
 
         public bool AlarmSoundFromHardDrive
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.alarmSoundFromHardDrive;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.alarmSoundFromHardDrive = value;
@@ -804,12 +708,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string AlarmSoundFile
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.alarmSoundFile;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.alarmSoundFile = value;
@@ -817,12 +719,10 @@ namespace Cute_Timer.Code.Mode
         }
         public Color PanelColor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.panelColor;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.panelColor = value;
@@ -830,12 +730,10 @@ namespace Cute_Timer.Code.Mode
         }
         public Color Fontcolor
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.fontColor;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.fontColor = value;
@@ -843,12 +741,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string Fontfamily
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.fontFamily;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.fontFamily = value;
@@ -856,12 +752,10 @@ namespace Cute_Timer.Code.Mode
         }
         public SelectStyleType SelectStyle
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.selectStyle;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.selectStyle = value;
@@ -869,12 +763,10 @@ namespace Cute_Timer.Code.Mode
         }
         public bool CloseFloatWin
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.closeFloatWin;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.closeFloatWin = value;
@@ -882,12 +774,10 @@ namespace Cute_Timer.Code.Mode
         }
         public double FloatWinLeft
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.floatWinLeft;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.floatWinLeft = value;
@@ -895,12 +785,10 @@ namespace Cute_Timer.Code.Mode
         }
         public double FloatWinTop
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.floatWinTop;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.floatWinTop = value;
@@ -908,12 +796,10 @@ namespace Cute_Timer.Code.Mode
         }
         public double FloatWinWidth
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.floatWinWidth;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.floatWinWidth = value;
@@ -921,12 +807,10 @@ namespace Cute_Timer.Code.Mode
         }
         public double FloatWinHeight
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.floatWinHeight;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.floatWinHeight = value;
@@ -934,12 +818,10 @@ namespace Cute_Timer.Code.Mode
         }
         public double FloatWinOpacity
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.floatWinOpacity;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.floatWinOpacity = value;
@@ -947,12 +829,10 @@ namespace Cute_Timer.Code.Mode
         }
         public bool FloatWinStayOnTop
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.floatWinStayOnTop;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.floatWinStayOnTop = value;
@@ -961,12 +841,10 @@ namespace Cute_Timer.Code.Mode
 
         public string ActionType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.actionType;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.actionType = value;
@@ -974,12 +852,10 @@ namespace Cute_Timer.Code.Mode
         }
         public string ShutdownPCType
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.shutdownPCType;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.shutdownPCType = value;
@@ -991,12 +867,10 @@ namespace Cute_Timer.Code.Mode
         /// </summary>
         public List<AppDataType> Apps
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.apps;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.apps = value;
@@ -1005,12 +879,10 @@ namespace Cute_Timer.Code.Mode
 
         public int TotalSeconds
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return this.totalSeconds;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 this.totalSeconds = value;

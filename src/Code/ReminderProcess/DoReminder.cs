@@ -8,7 +8,6 @@ namespace Cute_Timer.Code.ReminderProcess
 
     public class DoReminder
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ShowMessage(string strMsg)
         {
             if (!App.MessageIsShowed)
@@ -21,7 +20,6 @@ namespace Cute_Timer.Code.ReminderProcess
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RunApp(string _FileName, string _Parameters, string _WindowState)
         {
             try
@@ -62,7 +60,6 @@ namespace Cute_Timer.Code.ReminderProcess
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RunApp(string _url)
         {
             try
@@ -75,7 +72,6 @@ namespace Cute_Timer.Code.ReminderProcess
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoReminder_Closed(object sender, EventArgs e)
         {
             App.MessageIsShowed = false;
