@@ -25,7 +25,7 @@ namespace Cute_Timer
 
 
 
-        new public event Action ClockSetupSaved;
+        public event Action ClockSetupSaved;
 
         ClockItem _Clock;
 
