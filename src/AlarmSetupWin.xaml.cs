@@ -249,7 +249,7 @@ namespace Cute_Timer
             _alarmClock.AlarmSoundFromHardDrive = _soundFromHardDrive;
             if (_soundFromHardDrive == false)
             {
-                _alarmClock.AlarmSoundFile = (string)comboAlarm.Text;
+                _alarmClock.AlarmSoundFile = comboAlarm.Text;
             }
             else
             {

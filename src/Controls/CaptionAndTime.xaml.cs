@@ -144,9 +144,7 @@ namespace Cute_Timer.Controls {
         /// </summary>
         private static object OnTimeDataTypeChanged(System.Windows.DependencyObject o, object value) {
             CaptionAndTime ca = ((CaptionAndTime)(o));
-            // The new instance is replaced on the next line, so only the cast value is used.
-            Cute_Timer.Code.TimeCaptionDataType t = new Cute_Timer.Code.TimeCaptionDataType();
-            t = ((Cute_Timer.Code.TimeCaptionDataType)(value));
+            Cute_Timer.Code.TimeCaptionDataType t = ((Cute_Timer.Code.TimeCaptionDataType)(value));
             // Clearing the DataContext first forces bindings to refresh when the same instance is
             // assigned again; setting an equal reference alone would not notify them.
             ca.TimePanel.DataContext = null;

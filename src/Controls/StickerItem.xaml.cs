@@ -561,7 +561,7 @@ namespace Cute_Timer.Controls
         {
             if ((string)btLanuch.Content == App.Current.Resources[StringResources.ShowDesktopSticker.ToString()].ToString())
             {
-                btLanuch.Content = (string)App.Current.Resources[StringResources.HideDesktopSticker.ToString()].ToString();
+                btLanuch.Content = App.Current.Resources[StringResources.HideDesktopSticker.ToString()].ToString();
                 // Writes the field directly instead of the property, because the property setter
                 // would click this button again.
                 _closefloatwin = false;
@@ -572,7 +572,7 @@ namespace Cute_Timer.Controls
             }
             else if ((string)btLanuch.Content == App.Current.Resources[StringResources.HideDesktopSticker.ToString()].ToString())
             {
-                btLanuch.Content = (string)App.Current.Resources[StringResources.ShowDesktopSticker.ToString()].ToString();
+                btLanuch.Content = App.Current.Resources[StringResources.ShowDesktopSticker.ToString()].ToString();
                 _closefloatwin = true;
                 // Hiding is left to the window through its CloseFloatWin flag. The window object
                 // stays alive so it can be shown again.

@@ -717,8 +717,7 @@ namespace Cute_Timer.Controls
             StopwatchItem clock = (StopwatchItem)o;
             if (!string.IsNullOrEmpty(clock.SavedStopwatch))
             {
-                TimeSpan span=new TimeSpan(); 
-                span = clock.GetSavedStopwatch();
+                TimeSpan span = clock.GetSavedStopwatch();
 
                 // Uses the same format as timer_Tick, so a saved value shows exactly as it looked
                 // when it was saved.
@@ -743,15 +742,12 @@ namespace Cute_Timer.Controls
         /// </summary>
         private TimeSpan GetSavedStopwatch()
         {
-            TimeSpan span=new TimeSpan();
-            span = TimeSpan.Zero ;
             string[] tempArr=this.SavedStopwatch.Trim().Split(new char[] { ':' });
             string[] tempArr2 = tempArr[2].Split(new char[] { '.' });
             // The hundredths field is multiplied by 10 to get milliseconds. Hours go into the
             // hours slot even when above 23, because the TimeSpan constructor carries them into
             // days.
-            span = new TimeSpan(0, int.Parse(tempArr[0]), int.Parse(tempArr[1]), int.Parse(tempArr2[0]), int.Parse(tempArr2[1]) * 10);
-            return span;
+            return new TimeSpan(0, int.Parse(tempArr[0]), int.Parse(tempArr[1]), int.Parse(tempArr2[0]), int.Parse(tempArr2[1]) * 10);
         }
     }
 }
