@@ -57,7 +57,6 @@ namespace Cute_Timer
         public StickerWin()
         {
             InitializeComponent();
-            menu = new ContextMenu();
             // The menu lives in Window.Resources rather than on ContextMenu, so it is fetched here
             // and opened by hand on right-click; OnFloatWinTopmostChanged reads its first item, so
             // "Topmost" must stay at index 0.

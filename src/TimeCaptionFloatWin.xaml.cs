@@ -379,9 +379,8 @@ namespace Cute_Timer
         public TimeCaptionFloatWin()
         {
             InitializeComponent();
-            menu = new ContextMenu();
             // The menu is taken from the window resources, so its Click and Checked handlers reach
-            // this window. This replaces the empty menu created on the line above.
+            // this window.
             menu = (ContextMenu)this.FindResource("TimeCaptionWinMenu");
 
             // This is set only after InitializeComponent and after the menu is loaded. Events
