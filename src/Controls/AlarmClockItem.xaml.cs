@@ -812,11 +812,11 @@ namespace Cute_Timer.Controls
                     TimeSpan span = t1.Subtract(t2).Duration();
                     // Math.Truncate(TotalHours) shows whole hours, including more than 24, while
                     // minutes and seconds come from the span's parts.
-                    String hours = Convert.ToString(Math.Truncate(span.TotalHours)) + " " + Application.Current.Resources["_Hours"].ToString() +  " " + //" hours" 
+                    String remaining = Convert.ToString(Math.Truncate(span.TotalHours)) + " " + Application.Current.Resources["_Hours"].ToString() +  " " + //" hours" 
                                    span.Minutes.ToString() + " " + Application.Current.Resources["_Minutes"].ToString() + //minutes
                                     "," + span.Seconds.ToString() + " " + Application.Current.Resources["_Seconds"].ToString(); //seconds";
 
-                    txtStatus.Text = Application.Current.Resources["_status_Remaining_"].ToString() + hours; //Remaining: 
+                    txtStatus.Text = Application.Current.Resources["_status_Remaining_"].ToString() + remaining; //Remaining: 
 
                     // A total of zero means Stop has cleared the run, so the bar and the time
                     // captions are left as they are.

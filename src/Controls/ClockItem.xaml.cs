@@ -559,11 +559,11 @@ namespace Cute_Timer.Controls
         {
             ClockItem myclock = (ClockItem)o;
 
-            bool S1 = (bool)e.NewValue;
+            bool showCaption = (bool)e.NewValue;
 
-            myclock.TimeAndCaption.ShowTimeCaption = S1;
+            myclock.TimeAndCaption.ShowTimeCaption = showCaption;
 
-            myclock.fw.ShowTimeCaption = S1;
+            myclock.fw.ShowTimeCaption = showCaption;
 
         
         }
