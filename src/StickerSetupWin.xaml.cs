@@ -10,13 +10,12 @@ using System.Windows.Controls.Primitives;
 using Cute_Timer.Controls;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
-using System.Windows.Markup;
 namespace Cute_Timer
 {
     /// <summary> 
     /// StickerSetupWin.xaml 的互動邏輯
     /// </summary>
-    public partial class StickerSetupWin : Window, IComponentConnector
+    public partial class StickerSetupWin : Window
     {
 
         public event Action StickerSetupSaved;

@@ -5,14 +5,13 @@ using System.Globalization;
 using System.Windows.Threading;
 using Cute_Timer.Code;
 using System.Windows.Media;
-using System.Windows.Markup;
 
 namespace Cute_Timer.Controls
 {
     /// <summary>
     /// Interaction logic for StopwatchItem.xaml
     /// </summary>
-    public partial class StopwatchItem : UserControl,IComponentConnector
+    public partial class StopwatchItem : UserControl
     {
         private DispatcherTimer timer;
         private TimeStartPause _timeStartPause;

@@ -4,11 +4,10 @@ namespace Cute_Timer.Floatwins
     using System.Diagnostics;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Markup;
     using System.Windows.Media;
     using Cute_Timer.Code;
 
-    public partial class FloatWinOpacityPanel : UserControl, IComponentConnector
+    public partial class FloatWinOpacityPanel : UserControl
     {
         public static readonly RoutedEvent OpacityValueChangedEvent = EventManager.RegisterRoutedEvent(
             "OpacityValueChanged", RoutingStrategy.Bubble,
