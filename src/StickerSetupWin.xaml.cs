@@ -9,7 +9,6 @@ using System.IO.IsolatedStorage;
 using System.Windows.Controls.Primitives;
 using Cute_Timer.Controls;
 using System.Windows.Threading;
-using System.Runtime.CompilerServices;
 namespace Cute_Timer
 {
     /// <summary> 
@@ -24,7 +23,6 @@ namespace Cute_Timer
         bool _WindowIsActived;
 
         #region Method
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public StickerSetupWin(StickerItem _Sticker)
         {
             // Starts from a blank item so new notes have an object to fill; edit mode swaps in the
@@ -43,7 +41,6 @@ namespace Cute_Timer
         /// Fills the shared App._stickerstyles list once; later dialogs reuse it and simply select
         /// the first entry.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void iniStyleList()
         {
             if (App._stickerstyles != null)
@@ -128,7 +125,6 @@ namespace Cute_Timer
         /// A null argument means a new note; otherwise the given item is edited in place and later
         /// replaces the entry with the same _Name.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void iniStickerSetup(StickerItem _Sticker)
         {
 
@@ -237,7 +233,6 @@ namespace Cute_Timer
             }
 
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void SaveStickers()
         {
             string str = GetDisplayText();
@@ -292,7 +287,6 @@ namespace Cute_Timer
         /// Returns a short preview: for example, 40 characters become the first 30 plus "...", so
         /// 33 in all.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         string GetDisplayText()
         {
             TextRange textRange = new TextRange(
