@@ -36,8 +36,7 @@ namespace Cute_Timer.Code
                     a.FloatWinHeight = new_clock.FloatWinHeight;
                     a.FloatWinOpacity = new_clock.FloatWinOpacity;
                     a.StayOnTop = new_clock.FloatWinStayOnTop;
-                    AlarmClockDataType b = a;
-                    AllClocks.AlarmClocks.Add(b);
+                    AllClocks.AlarmClocks.Add(a);
                 }
                 SerializeSave("AlarmClocks.txt");
 
@@ -67,8 +66,7 @@ namespace Cute_Timer.Code
                     a.SavedHours = new_clock.SavedHours;
                     a.SavedMinutes = new_clock.SavedMinutes;
                     a.SavedSeconds = new_clock.SavedSeconds;
-                    CountdownClockDataType b = a;
-                    AllClocks.CountdownClocks.Add(b);
+                    AllClocks.CountdownClocks.Add(a);
                 }
                 SerializeSave("CountdownClocks.txt");
 
@@ -93,8 +91,7 @@ namespace Cute_Timer.Code
                     a.FloatWinOpacity = new_clock.FloatWinOpacity;
                     a.StayOnTop = new_clock.FloatWinStayOnTop;
                     a.SavedStopwatch = new_clock.SavedStopwatch;
-                    StopwatchDataType b = a;
-                    AllClocks.Stopwatches.Add(b);
+                    AllClocks.Stopwatches.Add(a);
                 }
                 SerializeSave("Stopwatches.txt");
 
@@ -119,8 +116,7 @@ namespace Cute_Timer.Code
                     a.FloatWinHeight = new_clock.FloatWinHeight;
                     a.FloatWinOpacity = new_clock.FloatWinOpacity;
                     a.StayOnTop = new_clock.FloatWinStayOnTop;
-                    StickerDataType b = a;
-                    AllClocks.Stickers.Add(b);
+                    AllClocks.Stickers.Add(a);
                 }
                 SerializeSave("Stickers.txt");
 
@@ -195,8 +191,7 @@ namespace Cute_Timer.Code
                     a.Apps = new_clock.Apps;
                     a.reminderStatus = new_clock.reminderStatus;
                     a.TotalSeconds = new_clock.TotalSeconds;
-                    ReminderDataType b = a;
-                    AllClocks.Reminders.Add(b);
+                    AllClocks.Reminders.Add(a);
                 }
                 SerializeSave("Reminders.txt");
 
@@ -225,8 +220,7 @@ namespace Cute_Timer.Code
                     a.FloatWinHeight = new_clock.FloatWinHeight;
                     a.FloatWinOpacity = new_clock.FloatWinOpacity;
                     a.StayOnTop = new_clock.FloatWinStayOnTop;
-                    ClockDataType b = a;
-                    AllClocks.Clocks.Add(b);
+                    AllClocks.Clocks.Add(a);
                 }
                 SerializeSave("Clocks.txt");
             }
@@ -326,8 +320,7 @@ namespace Cute_Timer.Code
                     a.FloatWinHeight = new_clock.FloatWinHeight;
                     a.FloatWinOpacity = new_clock.FloatWinOpacity;
                     a.FloatWinStayOnTop = new_clock.StayOnTop;
-                    AlarmClockItem b = a;
-                    App.AlarmClocks.Add(b);
+                    App.AlarmClocks.Add(a);
                 }
 
                 App.CountdownClocks.Clear();
@@ -358,8 +351,7 @@ namespace Cute_Timer.Code
                     a.SavedHours = new_clock.SavedHours;
                     a.SavedMinutes = new_clock.SavedMinutes;
                     a.SavedSeconds = new_clock.SavedSeconds;
-                    CountdownClockItem b = a;
-                    App.CountdownClocks.Add(b);
+                    App.CountdownClocks.Add(a);
                 }
 
                 App.Stopwatches.Clear();
@@ -385,8 +377,7 @@ namespace Cute_Timer.Code
                     a.FloatWinOpacity = new_clock.FloatWinOpacity;
                     a.FloatWinStayOnTop = new_clock.StayOnTop;
                     a.SavedStopwatch = new_clock.SavedStopwatch;
-                    StopwatchItem b = a;
-                    App.Stopwatches.Add(b);
+                    App.Stopwatches.Add(a);
                 }
 
                 App.Stickers.Clear();
@@ -407,8 +398,7 @@ namespace Cute_Timer.Code
                     a.FloatWinHeight = new_clock.FloatWinHeight;
                     a.FloatWinOpacity = new_clock.FloatWinOpacity;
                     a.FloatWinStayOnTop = new_clock.StayOnTop;
-                    StickerItem b = a;
-                    App.Stickers.Add(b);
+                    App.Stickers.Add(a);
                 }
                 App.Reminders.Clear();
                 foreach (ReminderDataType new_clock in AllClocks.Reminders)
@@ -486,8 +476,7 @@ namespace Cute_Timer.Code
                    a.TotalSeconds = new_clock.TotalSeconds;
                     a.CloseFloatWin = new_clock.CloseFloatWin;
                     a.reminderStatus = new_clock.reminderStatus;
-                    ReminderItem b = a;
-                    App.Reminders.Add(b);
+                    App.Reminders.Add(a);
                 }
 
                 App.Clocks.Clear();
@@ -517,8 +506,7 @@ namespace Cute_Timer.Code
                         a.FloatWinHeight = new_clock.FloatWinHeight;
                         a.FloatWinOpacity = new_clock.FloatWinOpacity;
                         a.FloatWinStayOnTop = new_clock.StayOnTop;
-                        ClockItem b = a;
-                        App.Clocks.Add(b);
+                        App.Clocks.Add(a);
                     }
             }
             catch { }
