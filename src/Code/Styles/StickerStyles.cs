@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows.Media;
-using DC = System.Windows.Media;
 
 namespace Cute_Timer.Code.Styles
 {
@@ -27,8 +26,8 @@ namespace Cute_Timer.Code.Styles
         /// <summary>
         /// Solid brush, so the text colour is a single colour.
         /// </summary>
-        private DC.SolidColorBrush fontcolor;
-        public DC.SolidColorBrush Fontcolor
+        private SolidColorBrush fontcolor;
+        public SolidColorBrush Fontcolor
         {
             get { return fontcolor; }
             set { fontcolor = value; }
