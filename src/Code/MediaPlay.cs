@@ -7,7 +7,7 @@ namespace Cute_Timer.Code
 
     public class MediaPlay
     {
-        private static SoundPlayer per;
+        private static SoundPlayer soundPlayer;
         private static MediaPlayer mPlayer;
 
         public MediaPlay()
@@ -29,9 +29,9 @@ namespace Cute_Timer.Code
             {
                 // Each call replaces the stored player, so StopSound can only stop the most recent
                 // sound.
-                per = new SoundPlayer();
-                per.SoundLocation = path;
-                per.Play();
+                soundPlayer = new SoundPlayer();
+                soundPlayer.SoundLocation = path;
+                soundPlayer.Play();
             }
         }
 
@@ -53,10 +53,10 @@ namespace Cute_Timer.Code
 
         public static void StopSound()
         {
-            if (per != null)
+            if (soundPlayer != null)
             {
-                per.Stop();
-                per = null;
+                soundPlayer.Stop();
+                soundPlayer = null;
             }
         }
 
