@@ -589,24 +589,24 @@ namespace Cute_Timer
         {
             var pptwin = (PPTWin)o;
 
-            var NO = (string)e.NewValue;
+            var position = (string)e.NewValue;
 
             // Position is compared with strings held in application resources under the keys UR,
             // UL, BL and BR. A value that matches none of them leaves the window where it is. Each
             // of those keys must exist, or ToString throws.
-            if (NO == Application.Current.Resources["UR"].ToString())
+            if (position == Application.Current.Resources["UR"].ToString())
             {
                 pptwin.MoveUpperRight();
             }
-            else if (NO == Application.Current.Resources["UL"].ToString())
+            else if (position == Application.Current.Resources["UL"].ToString())
             {
                 pptwin.MoveUpperLeft();
             }
-            else if (NO == Application.Current.Resources["BL"].ToString())
+            else if (position == Application.Current.Resources["BL"].ToString())
             {
                 pptwin.MoveBottomLeft();
             }
-            else if (NO == Application.Current.Resources["BR"].ToString())
+            else if (position == Application.Current.Resources["BR"].ToString())
             {
                 pptwin.MoveBottomRight();
             }
