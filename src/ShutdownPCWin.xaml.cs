@@ -333,14 +333,12 @@ namespace Cute_Timer {
             // Items[1] is the Topmost menu item, so reordering the menu in the XAML breaks this
             // cast. Changing IsChecked raises Checked/Unchecked, which in turn sets Topmost and
             // raises TopMostChanged.
-            MenuItem m = (MenuItem)s.menu.Items[1];
-            m.IsChecked = (bool)e.NewValue;
+            ((MenuItem)s.menu.Items[1]).IsChecked = (bool)e.NewValue;
         }
 
         private void UpdateTimeValue() {
             // The "00" format pads to two digits, but hours above 99 simply show more digits.
-            string NewText = Hours.ToString("00") + ":" + Minutes.ToString("00") + ":" + Seconds.ToString("00");
-            txtTime.Text = NewText;
+            txtTime.Text = Hours.ToString("00") + ":" + Minutes.ToString("00") + ":" + Seconds.ToString("00");
         }
 
     }

@@ -142,13 +142,12 @@ namespace Cute_Timer.Controls
 
             // The indexer returns null for a missing key, so every action key must exist in the
             // application resources or ToString throws.
-            var _ActionItemsSource = new List<string>() { System.Windows.Application.Current.Resources["ShutdownPCActionOne"].ToString(), 
+            comAction.ItemsSource = new List<string>() { System.Windows.Application.Current.Resources["ShutdownPCActionOne"].ToString(), 
                 System.Windows.Application.Current.Resources["ShutdownPCActionTwo"].ToString(), 
                 System.Windows.Application.Current.Resources["ShutdownPCActionThree"].ToString(),
                 System.Windows.Application.Current.Resources["ShutdownPCActionFour"].ToString(), 
                 System.Windows.Application.Current.Resources["ShutdownPCActionFive"].ToString()
             };
-            comAction.ItemsSource = _ActionItemsSource;
             comAction.SelectedIndex = 0;
 
             StyleList.ItemsSource = FloatWinStyles.IniStyleWins();
@@ -216,9 +215,9 @@ namespace Cute_Timer.Controls
 
                 // An empty picker gives null, which is treated as 0. For example, 1 h, empty, 30 s
                 // starts as 1:00:30.
-                spcWin.Hours = (int)(HourPicker.Value ?? 0);
-                spcWin.Minutes = (int)(MinutePicker.Value ?? 0);
-                spcWin.Seconds = (int)(SecondPicker.Value ?? 0);
+                spcWin.Hours = HourPicker.Value ?? 0;
+                spcWin.Minutes = MinutePicker.Value ?? 0;
+                spcWin.Seconds = SecondPicker.Value ?? 0;
                 spcWin.ActionType = comAction.Text;
 
                 // IsChecked is a nullable bool. If neither radio button is true, no colours or
