@@ -445,9 +445,7 @@ namespace Cute_Timer
         {
             // One shared menu resource is used. Start and Pause swap visibility by index, so the
             // item order in the XAML must stay Start, Pause, Stop, Restart, Exit.
-            ContextMenu cm = (ContextMenu)this.FindResource("cmButton");
-
-            cm.IsOpen = true;
+            ((ContextMenu)this.FindResource("cmButton")).IsOpen = true;
         }
 
         private void Start_Click(object sender, RoutedEventArgs e)
@@ -630,9 +628,7 @@ namespace Cute_Timer
 
         private static void OnTimeValueChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            var pptwin = (PPTWin)o;
-
-            pptwin.UpdateTimeString();
+            ((PPTWin)o).UpdateTimeString();
         }
 
         private void UpdateTimeString()

@@ -47,22 +47,20 @@ namespace Cute_Timer.Controls
             comboAlarm.DataContext = App.soundList;
             comboAlarm.IsEditable = true;
             comboAlarm.Text = Properties.Resources.sound_signal;
-            List<string> timeMusic = new List<string>()
+            ReminderTimeCombo.ItemsSource = new List<string>()
             {
                 Application.Current.Resources[clsResources.byMinute].ToString(),
                 Application.Current.Resources[clsResources.bySecond].ToString()
             };
-            ReminderTimeCombo.ItemsSource = timeMusic;
             ReminderTimeCombo.Text = Application.Current.Resources[clsResources.byMinute].ToString();
 
-            List<string> positions = new List<string>()
+            comboPosition.ItemsSource = new List<string>()
             {
                 Application.Current.Resources[clsResources.LeftTop].ToString(),
                 Application.Current.Resources[clsResources.RightTop].ToString(),
                 Application.Current.Resources[clsResources.LeftBottom].ToString(),
                 Application.Current.Resources[clsResources.RightBottom].ToString()
             };
-            comboPosition.ItemsSource = positions;
             comboPosition.Text = Application.Current.Resources[clsResources.RightTop].ToString();
 
             // These defaults must match the PanelColor, FontColor and Fontfamily values stored
