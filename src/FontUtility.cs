@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;
-using System.Runtime.CompilerServices;
 
 
 namespace Cute_Timer
@@ -18,7 +17,6 @@ namespace Cute_Timer
         /// 获取Windows系统字体集合
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static ReadOnlyCollection<FontFamily> GetSystemFontFamilies()
         {
             List<FontFamily> families = new List<FontFamily>();

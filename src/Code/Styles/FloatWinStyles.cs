@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Media;
-using static System.Runtime.CompilerServices.MethodImplOptions;
-using System.Runtime.CompilerServices;
 
 namespace Cute_Timer.Code.Styles
 {
@@ -21,7 +19,6 @@ namespace Cute_Timer.Code.Styles
         /// 用于初始化溢出组件样式
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(NoInlining)]
         public static List<FloatWinStyleDataType> IniStyleWins()
         {
             // A fresh list is built on every call, with new FontFamily and SolidColorBrush
