@@ -32,7 +32,7 @@ namespace Cute_Timer
             ni.Icon = new System.Drawing.Icon(iconStream);
             iconStream.Dispose();
             ni.Text = ProtectedStrings.Get(15438);
-            ni.MouseDown += lb;
+            ni.MouseDown += ni_MouseDown;
             // The icon is shown before the window loads, so the program can be reached from the
             // tray even when it starts hidden.
             ni.Visible = true;
@@ -564,9 +564,9 @@ namespace Cute_Timer
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void lb(object ss, System.Windows.Forms.MouseEventArgs ee)
+        private void ni_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            if (ee.Button == System.Windows.Forms.MouseButtons.Right)
+            if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
                 // A tray icon from Windows Forms has no WPF context menu of its own, so the menu
                 // from the window resources is opened by hand on a right click.
@@ -584,7 +584,7 @@ namespace Cute_Timer
                 tm.IsEnabled = true;
                 tm.Start();
             }
-            else if (ee.Button == System.Windows.Forms.MouseButtons.Left)
+            else if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 ShowMe();
             }
