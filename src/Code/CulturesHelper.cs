@@ -92,7 +92,7 @@ namespace Cute_Timer.Code
                 // under Languages beside the program, e.g. Languages/Language_fr-FR.xaml.
                 using (FileStream fsReader = new FileStream(System.Windows.Forms.Application.StartupPath + "/" + strResourcePath, FileMode.Open, FileAccess.Read))
                 {
-                    newDictionary = (ResourceDictionary)XamlReader.Load((System.IO.Stream)fsReader);
+                    newDictionary = (ResourceDictionary)XamlReader.Load(fsReader);
                 }
 
                 // The old dictionary is removed only once the new file has loaded, so a missing or
