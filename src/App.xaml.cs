@@ -120,8 +120,7 @@ namespace Cute_Timer
         private ResourceDictionary initResourceDictionaryByLanguage()
         {
             Uri uri = new Uri(@"Language/Resource.US.xaml", UriKind.Relative);
-            ResourceDictionary resourceDictionary = Application.LoadComponent(uri) as ResourceDictionary;
-            return resourceDictionary;
+            return Application.LoadComponent(uri) as ResourceDictionary;
         }
         #endregion
     }

@@ -39,8 +39,7 @@ namespace Cute_Timer
         /// </summary>
         private void btMailTo_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.ProcessStartInfo pInfo = new System.Diagnostics.ProcessStartInfo(App.EmailLink);
-            System.Diagnostics.Process.Start(pInfo);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(App.EmailLink));
         }
     }
 }

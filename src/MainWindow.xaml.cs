@@ -555,9 +555,7 @@ namespace Cute_Timer
         {
             // Matching is by process name only, so any other running copy of the program is ended
             // as well.
-            var curpro = Process.GetCurrentProcess().ProcessName;
-
-            foreach (var p in Process.GetProcessesByName(curpro))
+            foreach (var p in Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName))
             {
                 p.Kill();
             }

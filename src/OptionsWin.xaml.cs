@@ -135,11 +135,10 @@ namespace Cute_Timer
                 }
                 else
                 {
-                    RegistryKey HKLM = Registry.LocalMachine;
                     RegistryKey Key;
                     // OpenSubKey returns null if the Run key is missing, which makes the next line
                     // throw into the catch below.
-                    Key = HKLM.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
+                    Key = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
                     // false means a missing value is not an error.
                     Key.DeleteValue("Cute Timer", false);
                     Key.Close();

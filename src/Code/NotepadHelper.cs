@@ -28,9 +28,7 @@ namespace Cute_Timer.Code
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ShowMessage(string message = null, string title = null)
         {
-            var ps = new ProcessStartInfo("notepad");
-
-            var process = Process.Start(ps);
+            var process = Process.Start(new ProcessStartInfo("notepad"));
             // The main window handle and its Edit child exist only once Notepad has finished
             // starting, so this waits for it to go idle first.
             process.WaitForInputIdle();

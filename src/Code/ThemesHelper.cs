@@ -19,8 +19,7 @@ namespace Cute_Timer.Code
                 // what is loaded.
                 resourceDictionary = new ResourceDictionary();
 
-                string themeBaseDesktop = Properties.Settings.Default.Themes + "/Base.xaml";
-                resourceDictionary = GetThemeFromFile(themeBaseDesktop);
+                resourceDictionary = GetThemeFromFile(Properties.Settings.Default.Themes + "/Base.xaml");
                 Application.Current.Resources.MergedDictionaries.Add(resourceDictionary);
             }
             catch (Exception e)
