@@ -41,7 +41,7 @@ namespace Cute_Timer.Code
         /// <summary>
         /// The file, under the program folder, that ClocksIO saves the PowerPoint countdown to.
         /// </summary>
-        public const string PowerPointCountdownXml = @"ClocksData/PowerPointCountdown.txt";
+        public const string PowerPointCountdownFile = @"ClocksData/PowerPointCountdown.txt";
     }
 
     /// <summary>

@@ -270,7 +270,7 @@ namespace Cute_Timer.Controls
         {
             // Fields are only restored when the settings XML exists beside the executable.
             // Otherwise the defaults from IniStyle remain.
-            if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + ClsConstants.PowerPointCountdownXml))
+            if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + ClsConstants.PowerPointCountdownFile))
             {
                 HourPicker.Value = PowerPointCountdown.SpeechHours;
                 MinutePicker.Value = PowerPointCountdown.SpeechMinutes;
