@@ -82,9 +82,7 @@ namespace Cute_Timer.Code
         {
             try
             {
-                CultureInfo ci = new CultureInfo("");
-                
-                ci = CultureInfo.GetCultureInfo(culture);
+                CultureInfo ci = CultureInfo.GetCultureInfo(culture);
 
                 string strResourcePath = string.Format("{0}{1}.xaml", _resourcePrefix, ci.Name);
                 ResourceDictionary newDictionary;
