@@ -20,7 +20,6 @@ namespace Cute_Timer
 
         #region Events
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MainWindow()
         {
             InitializeComponent();
@@ -119,7 +118,6 @@ namespace Cute_Timer
             AddHandler(ClockItem.HelpClickEvent, new RoutedEventHandler(OpenHelpFromFloatWin));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void MainWindow_Closing(object sender, CancelEventArgs e)
         {
             // Power saving is turned back on only when this setting is on, which matches the point
@@ -136,7 +134,6 @@ namespace Cute_Timer
             ni.Dispose();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void MainWindow_Loaded(object sender, RoutedEventArgs e)
         {
             // Buy and Register are hidden once the program may be used without limits; during the
@@ -188,7 +185,6 @@ namespace Cute_Timer
             GetSettings();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // The window can be dragged by clicking anywhere on its surface that does not handle
@@ -196,7 +192,6 @@ namespace Cute_Timer
             DragMove();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpRightToolBar_FormMinimized(object sender, RoutedEventArgs e)
         {
             // Minimizing hides the window so it leaves the taskbar and only the tray icon remains;
@@ -206,7 +201,6 @@ namespace Cute_Timer
             SaveSettings();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpRightToolBar_FormMaximized(object sender, RoutedEventArgs e)
         {
             // Switches between the normal and maximized states; a minimized window is left as it
@@ -221,7 +215,6 @@ namespace Cute_Timer
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpRightToolBar_FormExit(object sender, RoutedEventArgs e)
         {
             // The exit button of the toolbar does not end the program. It hides the window to the
@@ -231,7 +224,6 @@ namespace Cute_Timer
             SaveSettings();            
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void MenuItem_Click(object sender, RoutedEventArgs e)
         {
             // The tray icon is hidden first; if the process ends while it is still visible, the
@@ -250,7 +242,6 @@ namespace Cute_Timer
 
         #region Button Menu
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btAlarm_Click(object sender, RoutedEventArgs e)
         {
             // Each side-bar button shows one panel and hides the other seven, so exactly one panel
@@ -268,7 +259,6 @@ namespace Cute_Timer
             ChildClock.Visibility = Visibility.Hidden;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btClock_Click(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -282,7 +272,6 @@ namespace Cute_Timer
             ChildReminder.Visibility = Visibility.Hidden;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btCountDown_Click(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -296,7 +285,6 @@ namespace Cute_Timer
             ChildClock.Visibility = Visibility.Hidden;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btStopWatch_Click(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -310,7 +298,6 @@ namespace Cute_Timer
             ChildClock.Visibility = Visibility.Hidden;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btPowerPoint_Click(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -324,7 +311,6 @@ namespace Cute_Timer
             ChildClock.Visibility = Visibility.Hidden;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btPCShutDown_Click(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -338,7 +324,6 @@ namespace Cute_Timer
             ChildClock.Visibility = Visibility.Hidden;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btSticker_Click(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -352,7 +337,6 @@ namespace Cute_Timer
             ChildClock.Visibility = Visibility.Hidden;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btReminder_Click(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -366,7 +350,6 @@ namespace Cute_Timer
             ChildClock.Visibility = Visibility.Hidden;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btBuy_Click(object sender, RoutedEventArgs e)
         {
             Process.Start("http://www.orders.example/Order.aspx");
@@ -384,7 +367,6 @@ namespace Cute_Timer
             wp.Show();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btOptions_Click(object sender, RoutedEventArgs e)
         {
             // Options and Help open without blocking, so the main window and the timers keep
@@ -394,7 +376,6 @@ namespace Cute_Timer
             oW.Show();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btHelp_Click(object sender, RoutedEventArgs e)
         {
             var hW = new HelpWin();
@@ -406,13 +387,11 @@ namespace Cute_Timer
 
         #region Settings
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SaveSettings()
         {
             ClocksIO.SaveClocks();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void GetSettings()
         {
             // Data must be read before the panels are filled, because each AddNew routine builds
@@ -432,7 +411,6 @@ namespace Cute_Timer
 
         #region Events for Setting one item
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AddAlarmFromFloatWin(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -444,7 +422,6 @@ namespace Cute_Timer
             ChildAlarmClock.MainWindowAddNew();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AddCountdownTimerFromFloatWin(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -452,7 +429,6 @@ namespace Cute_Timer
             ChildCountdownClock.MainWindowAddNew();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AddStopwatchFromFloatWin(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -460,7 +436,6 @@ namespace Cute_Timer
             ChildStopwatch.MainWindowAddNew();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AddReminderFromFloatWin(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -468,7 +443,6 @@ namespace Cute_Timer
             ChildReminder.MainWindowAddNew();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AddStickerFromFloatWin(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -476,7 +450,6 @@ namespace Cute_Timer
             ChildSticker.MainWindowAddNew();
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AddPowerPointFromFloatWin(object sender, RoutedEventArgs e)
         {
             // The PowerPoint and shutdown panels are only brought into view; no new item is added
@@ -485,14 +458,12 @@ namespace Cute_Timer
             btPowerPoint.RaiseEvent(new RoutedEventArgs(ButtonBase.ClickEvent));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AddShutdownPCFromFloatWin(object sender, RoutedEventArgs e)
         {
             ShowMe();
             btPCShutDown.RaiseEvent(new RoutedEventArgs(ButtonBase.ClickEvent));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OpenOptionsFromFloatWin(object sender, RoutedEventArgs e)
         {
             // Options and Help open their own windows owned by this one, so the main window is
@@ -501,14 +472,12 @@ namespace Cute_Timer
             btOptions.RaiseEvent(new RoutedEventArgs(ButtonBase.ClickEvent));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void OpenHelpFromFloatWin(object sender, RoutedEventArgs e)
         {
             ShowMe();
             btHelp.RaiseEvent(new RoutedEventArgs(ButtonBase.ClickEvent));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void AddClockFromFloatWin(object sender, RoutedEventArgs e)
         {
             ShowMe();
@@ -520,7 +489,6 @@ namespace Cute_Timer
 
         #region Private
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadImages()
         {
             // Image paths are looked up through ProtectedStrings at run time, and each side-bar
@@ -540,7 +508,6 @@ namespace Cute_Timer
             imgHelp.Source = LoadImage._load(ProtectedStrings.Get(15890));
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ShowMe()
         {
             Show();
@@ -550,7 +517,6 @@ namespace Cute_Timer
                 WindowState = WindowState.Normal;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void KillMe()
         {
             // Matching is by process name only, so any other running copy of the program is ended
@@ -561,7 +527,6 @@ namespace Cute_Timer
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ni_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             if (e.Button == System.Windows.Forms.MouseButtons.Right)

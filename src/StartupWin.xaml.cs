@@ -35,69 +35,52 @@ namespace Cute_Timer
 
         public event RoutedEventHandler AlarmClicked
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add { AddHandler(AlarmClickedEvent, value); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove { RemoveHandler(AlarmClickedEvent, value); }
         }
 
         public event RoutedEventHandler ClockClicked
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add { AddHandler(ClockClickedEvent, value); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove { RemoveHandler(ClockClickedEvent, value); }
         }
 
         public event RoutedEventHandler CountdownClicked
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add { AddHandler(CountdownClickedEvent, value); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove { RemoveHandler(CountdownClickedEvent, value); }
         }
 
         public event RoutedEventHandler StopwatchClicked
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add { AddHandler(StopwatchClickedEvent, value); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove { RemoveHandler(StopwatchClickedEvent, value); }
         }
 
         public event RoutedEventHandler PowerPointClicked
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add { AddHandler(PowerPointClickedEvent, value); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove { RemoveHandler(PowerPointClickedEvent, value); }
         }
 
         public event RoutedEventHandler ReminderClicked
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add { AddHandler(ReminderClickedEvent, value); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove { RemoveHandler(ReminderClickedEvent, value); }
         }
 
         public event RoutedEventHandler StickerClicked
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add { AddHandler(StickerClickedEvent, value); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove { RemoveHandler(StickerClickedEvent, value); }
         }
 
         public event RoutedEventHandler ShutdownPCClicked
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             add { AddHandler(ShutdownPCClickedEvent, value); }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             remove { RemoveHandler(ShutdownPCClickedEvent, value); }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadImages()
         {
             imgAlarm.Source = Code.LoadImage._load(ProtectedStrings.Get(0x8784));
@@ -110,13 +93,11 @@ namespace Cute_Timer
             imgClock.Source = Code.LoadImage._load(ProtectedStrings.Get(0x8852));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Window_MouseLeftButtonDown(Object sender, MouseButtonEventArgs e)
         {
             DragMove();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btBuy_Click(Object sender, RoutedEventArgs e)
         {
             Process.Start(App.BuyLink);
@@ -132,7 +113,6 @@ namespace Cute_Timer
             wp.Show();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btOptions_Click(Object sender, RoutedEventArgs e)
         {
             var ow = new OptionsWin();
@@ -140,7 +120,6 @@ namespace Cute_Timer
             ow.Show();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btHelp_Click(Object sender, RoutedEventArgs e)
         {
             var helpWin = new HelpWin();
@@ -148,13 +127,11 @@ namespace Cute_Timer
             helpWin.Show();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btExit_Click(Object sender, RoutedEventArgs e)
         {
             Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void chkShowStartWin_Click(Object sender, RoutedEventArgs e)
         {
             if (chkShowStartWin.IsChecked == true)
@@ -169,7 +146,6 @@ namespace Cute_Timer
         }
 
         // 报警
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btAlarm_Click(Object sender, RoutedEventArgs e)
         {
             RaiseEvent(new RoutedEventArgs(StartupWin.AlarmClickedEvent));
@@ -179,7 +155,6 @@ namespace Cute_Timer
         }
 
         // 定时器
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btCountdownTimer_Click(Object sender, RoutedEventArgs e)
         {
             RaiseEvent(new RoutedEventArgs(StartupWin.CountdownClickedEvent));
@@ -189,7 +164,6 @@ namespace Cute_Timer
         }
 
         // 表
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btStopwatch_Click(Object sender, RoutedEventArgs e)
         {
             RaiseEvent(new RoutedEventArgs(StartupWin.StopwatchClickedEvent));
@@ -199,7 +173,6 @@ namespace Cute_Timer
         }
 
         // PPT计时
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btPPTCountdown_Click(Object sender, RoutedEventArgs e)
         {
             RaiseEvent(new RoutedEventArgs(StartupWin.PowerPointClickedEvent));
@@ -209,7 +182,6 @@ namespace Cute_Timer
         }
 
         // 提醒
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btReminder_Click(Object sender, RoutedEventArgs e)
         {
             RaiseEvent(new RoutedEventArgs(StartupWin.ReminderClickedEvent));
@@ -219,7 +191,6 @@ namespace Cute_Timer
         }
 
         // 便签
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btSticker_Click(Object sender, RoutedEventArgs e)
         {
             RaiseEvent(new RoutedEventArgs(StartupWin.StickerClickedEvent));
@@ -229,14 +200,12 @@ namespace Cute_Timer
         }
 
         //关闭电脑
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btShutdownPC_Click(Object sender, RoutedEventArgs e)
         {
             RaiseEvent(new RoutedEventArgs(StartupWin.ShutdownPCClickedEvent));
             Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btClock_Click(Object sender, RoutedEventArgs e)
         {
             RaiseEvent(new RoutedEventArgs(StartupWin.ClockClickedEvent));

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Runtime.CompilerServices;
 using System.Diagnostics;
 namespace Cute_Timer.Code
 {
@@ -25,7 +24,6 @@ namespace Cute_Timer.Code
 
         #endregion
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ShowMessage(string message = null, string title = null)
         {
             var process = Process.Start(new ProcessStartInfo("notepad"));
