@@ -268,7 +268,7 @@ namespace Cute_Timer.Controls
 
         public void pptAddNew()
         {
-            // Fields are only restored when the settings XML exists beside the executable.
+            // Fields are only restored when the saved settings file exists beside the executable.
             // Otherwise the defaults from IniStyle remain.
             if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + ClsConstants.PowerPointCountdownFile))
             {
