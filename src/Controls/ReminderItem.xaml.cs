@@ -1796,24 +1796,21 @@ namespace Cute_Timer.Controls
         private static object OnShowMessageChanged(DependencyObject o, object value)
         {
             ReminderItem ai = (ReminderItem)o;
-            bool _b = (bool)(value);
-            ai.togShowMessage.IsChecked = _b;
+            ai.togShowMessage.IsChecked = (bool)value;
             return value;
         }
 
         private static object OnEnableSoundChanged(DependencyObject o, object value)
         {
             ReminderItem ai = (ReminderItem)o;
-            bool _b = (bool)(value);
-            ai.togEnableSound.IsChecked = _b;
+            ai.togEnableSound.IsChecked = (bool)value;
             return value;
         }
 
         private static object OnEnableActionChanged(DependencyObject o, object value)
         {
             ReminderItem ai = (ReminderItem)o;
-            bool _b = (bool)(value);
-            ai.togEnableActions.IsChecked = _b;
+            ai.togEnableActions.IsChecked = (bool)value;
             return value;
         }
 
