@@ -1126,7 +1126,7 @@ namespace Cute_Timer.Controls
             timer = new System.Windows.Threading.DispatcherTimer();
 
             //=== Set an interval for 1 second ===
-            timer.Interval = TimeSpan.FromMilliseconds(1000); ;
+            timer.Interval = TimeSpan.FromMilliseconds(1000);
 
             // The timer stays running in every state except Idle and Pause. This guard keeps the
             // display frozen if a tick arrives after a pause.
