@@ -311,7 +311,7 @@ namespace Cute_Timer.Code
 
                     a.FontColor = ColorConverters.S2M(new_clock.FontColor);
 
-                    a.Fontfamily = new System.Windows.Media.FontFamily(new_clock.Fontfamily); ;
+                    a.Fontfamily = new System.Windows.Media.FontFamily(new_clock.Fontfamily);
                     a.SelectStyle = new_clock.SelectType;
                     a.CloseFloatWin = new_clock.CloseFloatWin;
                     a.FloatWinLeft = new_clock.FloatWinLeft;
