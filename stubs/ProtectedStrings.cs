@@ -1,5 +1,5 @@
-// Stand-in for the string-protection runtime that the original build was processed with. That
-// runtime and its encrypted strings are not part of this project and are not available, so no
+// Stand-in for the string-protection runtime that the program reads its protected strings from.
+// That runtime and its encrypted strings are not part of this project and are not available, so no
 // protected string is decoded here and there is no table of ids: Get returns a placeholder
 // address built from the id, "pack://application:,,,/Protected/<id>". The only placeholder
 // shipped is a blank 16x16 tray icon, stubs/Protected/15318; every other id names nothing, so
